@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class DaScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	// Same depth ordering by Y as for the small rock.
+	float _x=this.transform.position.y/MainCameraScript._x;
+	this.transform.position+=new Vector3(0,0,_x);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+	void OnMouseDown(){
+		if(MainCameraScript.isClick&&!MainCameraScript.isMove&&!MainCameraScript.IsFirst){
+		// The flag is cleared so the next background tap sees the board as newly opened and sets
+		// the flag, rather than closing it at once.
+		MainCameraScript.isBoardTH=false;
+		BoardTHScript.mBoardTH.gameObject.SetActive(true);
+		BoardTHScript.mBoardTH.gameObject.transform.localPosition=transform.position+new Vector3(-0.7f,-0.2f,0);
+		BoardTHScript.mBoardTH.PhaDaTo(this.gameObject);
+		}
+	}
+}

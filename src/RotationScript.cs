@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Forwards a tap to the decoration board's rotate action.
+/// </summary>
+public class RotationScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnMouseDown(){
+		BaadTrangTriScript.mBoard.ClickRotation ();
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Shop4Script : MonoBehaviour {
+
+    public GameObject ListItemCote;
+    // Use this for initialization
+    void Start() {
+
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+
+    /// <summary>
+    /// Tab 4 button opens the crops list.
+    /// </summary>
+    void OnClick() {
+        ShopScript.mShop.Item4Click();
+    }
+}

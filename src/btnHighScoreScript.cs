@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class btnHighScoreScript : MonoBehaviour {
+	
+	/// <summary>
+	/// Does nothing when clicked.
+	/// </summary>
+	void OnClick(){
+	}
+}
