@@ -94,30 +94,43 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		readonly List<(string param, object value, float delay, string message)> events = new List<(string, object, float, string)>();
+		readonly List<(string param, object value, float delay, Action act)> events = new List<(string, object, float, Action)>();
 
 		public bool GetBool(string name) { object v; return values.TryGetValue(name, out v) && v is bool && (bool)v; }
 		public int GetInteger(string name) { object v; return values.TryGetValue(name, out v) && v is int ? (int)v : 0; }
 		public void SetBool(string name, bool value) { Set(name, value); }
 		public void SetInteger(string name, int value) { Set(name, value); }
 
-		/// <summary>In place of an animation clip: when the parameter becomes value, send message after delay seconds.</summary>
+		/// <summary>In place of an animation clip: when the parameter becomes value (param null: when the
+		/// animator wakes), send message to this object after delay seconds.</summary>
 		public void AddEvent(string param, object value, float delay, string message)
 		{
-			events.Add((param, value, delay, message));
+			AddEvent(param, value, delay, () => Engine.SendMessage(gameObject, message));
 		}
+
+		/// <summary>The same, for what a clip itself does (a move, say) rather than an event it sends.</summary>
+		public void AddEvent(string param, object value, float delay, Action act)
+		{
+			events.Add((param, value, delay, act));
+		}
+
+		void Awake() { Fire(null, null); }
 
 		void Set(string name, object value)
 		{
 			object old;
 			bool changed = !values.TryGetValue(name, out old) || !old.Equals(value);
 			values[name] = value;
-			if (!changed) return;
+			if (changed) Fire(name, value);
+		}
+
+		void Fire(string name, object value)
+		{
 			foreach (var e in events)
-				if (e.param == name && e.value.Equals(value))
+				if (e.param == name && Equals(e.value, value))
 				{
-					string m = e.message;
-					Engine.After(this, e.delay, () => { if (gameObject.activeInHierarchy) Engine.SendMessage(gameObject, m); });
+					Action act = e.act;
+					Engine.After(this, e.delay, () => { if (gameObject.activeInHierarchy) act(); });
 				}
 		}
 	}

@@ -25,12 +25,13 @@ namespace UnityEngine
 		public static Func<string, bool> SceneLoader;
 		public static string SceneName { get; private set; }
 		public static int FrameCount { get; private set; }
-		public static IEnumerable<GameObject> Roots
+		/// <summary>Every live object, in the order they were made.</summary>
+		public static IEnumerable<GameObject> All
 		{
 			get
 			{
 				foreach (GameObject go in objects.ToArray())
-					if (!go.destroyed && go.transform.parent == null) yield return go;
+					if (!go.destroyed) yield return go;
 			}
 		}
 
@@ -68,7 +69,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
 			objects.Clear(); routines.Clear(); timed.Clear(); touching.Clear(); inputMessages.Clear();
-			pendingScene = null; Input.Clear();
+			pendingScene = null; Input.Clear(); Application.quitRequested = false;
 		}
 
 		internal static void Awake(Component c)
@@ -224,7 +225,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized || (t == typeof(Behaviour) && f.Name != "enabled")) continue;
+					if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || (t == typeof(Behaviour) && f.Name != "enabled")) continue;
 					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) && t.Assembly != typeof(Engine).Assembly) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
@@ -284,12 +285,17 @@ namespace UnityEngine
 			FrameCount++;
 			foreach (GameObject go in objects.ToArray())
 				if (go.transform.parent == null && go.activeInHierarchy) AwakeTree(go);
-			foreach (Behaviour b in Active())
+			// Objects made by a Start get theirs in the same frame, before the triggers reach them.
+			for (bool again = true; again;)
 			{
-				if (b.started || !b.enabled || !b.go.activeInHierarchy || b.destroyed) continue;
-				b.started = true;
-				IEnumerator e = Send(b, "Start") as IEnumerator;
-				if (e != null) StartCoroutine((MonoBehaviour)b, e);
+				again = false;
+				foreach (Behaviour b in Active())
+				{
+					if (b.started || !b.enabled || !b.go.activeInHierarchy || b.destroyed) continue;
+					b.started = again = true;
+					IEnumerator e = Send(b, "Start") as IEnumerator;
+					if (e != null) StartCoroutine((MonoBehaviour)b, e);
+				}
 			}
 			Physics2D.Step();
 			List<(GameObject, string, object)> input = new List<(GameObject, string, object)>(inputMessages);

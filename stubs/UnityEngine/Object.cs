@@ -111,21 +111,6 @@ namespace UnityEngine
 			if (activeInHierarchy) Engine.Awake(c);
 			return c;
 		}
-
-		/// <summary>The active object with this name or path "A/B/C", as Unity's GameObject.Find.</summary>
-		public static GameObject Find(string path)
-		{
-			string[] parts = path.Split('/');
-			foreach (GameObject go in Engine.objects.ToArray())
-			{
-				if (go.destroyed || go.name != parts[parts.Length - 1] || !go.activeInHierarchy) continue;
-				Transform t = go.transform;
-				int i = parts.Length - 2;
-				while (i >= 0 && t.parent != null && t.parent.name == parts[i]) { t = t.parent; i--; }
-				if (i < 0) return go;
-			}
-			return null;
-		}
 	}
 
 	public class Component : Object
@@ -219,20 +204,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-
-		/// <summary>The child with this name, or path "A/B" below this transform, as Unity's Transform.Find.</summary>
-		public Transform Find(string path)
-		{
-			Transform t = this;
-			foreach (string part in path.Split('/'))
-			{
-				Transform next = null;
-				foreach (Transform c in t.children) if (c.name == part && !c.destroyed) { next = c; break; }
-				if (next == null) return null;
-				t = next;
-			}
-			return t;
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

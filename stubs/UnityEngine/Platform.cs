@@ -86,7 +86,8 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
 	}
 
-	/// <summary>Real HTTP. The setting UNITY_WWW_BASE (e.g. http://127.0.0.1:8091) replaces the scheme, host and port of every URL.</summary>
+	/// <summary>Real HTTP. The setting UNITY_WWW_BASE replaces the scheme, host and port of every URL; unset, it is
+	/// http://127.0.0.1:8091, the game-server stand-in, so no request leaves this machine.</summary>
 	public sealed class WWW
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -104,8 +105,9 @@ namespace UnityEngine
 		static string Rebase(string url)
 		{
 			string b = Environment.GetEnvironmentVariable("UNITY_WWW_BASE");
+			if (string.IsNullOrEmpty(b)) b = "http://127.0.0.1:8091";
 			int start = url.IndexOf("://", StringComparison.Ordinal);
-			if (string.IsNullOrEmpty(b) || start < 0) return url;
+			if (start < 0) return url;
 			int path = url.IndexOf('/', start + 3);
 			return b.TrimEnd('/') + (path < 0 ? "/" : url.Substring(path));
 		}

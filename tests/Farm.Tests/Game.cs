@@ -1,0 +1,47 @@
+// Test helper: starts the game through the start's own boot and scene builder, on a PlayerPrefs file
+// of the test's own, and plays typed commands; the log of the run is kept for checks.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using FarmStart;
+using UnityEngine;
+
+namespace Farm.Tests
+{
+	sealed class Game
+	{
+		public readonly string Prefs;
+		public readonly List<string> Log = new List<string>();
+		public Player Player;
+
+		public Game(string scene = Scenes.Farm, string prefs = null)
+		{
+			Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid().ToString("N") + ".json");
+			Debug.Output = Log.Add;
+			Player = Boot.NewGame(scene, Prefs);
+		}
+
+		/// <summary>A returning player: the tutorial was finished before.</summary>
+		public static Game Returning()
+		{
+			string prefs = Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid().ToString("N") + ".json");
+			PlayerPrefs.UseFile(prefs);
+			PlayerPrefs.SetInt("First", 1);
+			return new Game(Scenes.Farm, prefs);
+		}
+
+		/// <summary>A new start of the program on the same PlayerPrefs file.</summary>
+		public Game Restart(string scene = Scenes.Farm) { return new Game(scene, Prefs); }
+
+		public Game Do(params string[] lines)
+		{
+			foreach (string l in lines) Player.Run(l);
+			return this;
+		}
+
+		public static string Text(string path) { return Player.Find(path).GetComponent<UILabel>().text; }
+		public static GameObject Obj(string path) { return Player.Find(path); }
+
+		public IEnumerable<string> Exceptions { get { return Log.FindAll(l => l.StartsWith("Exception")); } }
+	}
+}
