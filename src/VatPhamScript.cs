@@ -108,6 +108,8 @@ public class VatPhamScript : MonoBehaviour {
 			colObj = col;
 		}else if(strTag == "gio" && col.transform.tag =="soil" && canPlant){
 			col.transform.GetComponent<DatScript>().ThCay();
+        }else if(strTag == "nuoc" && col.transform.tag =="soil" && canPlant){
+			col.transform.GetComponent<DatScript>().TuoiNuoc();
         }
         else if (strTag == "bantay" && col.transform.tag == "animal")
         {
@@ -368,6 +370,7 @@ public class VatPhamScript : MonoBehaviour {
             Trans.localScale = new Vector3(0.8f, 0.8f, 1);
             Trans.rotation = new Quaternion(0, 0, 0, 90);			
 			Chil.SetActive(false);
+			MainCameraScript.isAddNew = false;
 		}else if(strTag == "bantay"){
 			if(MainCameraScript.IsFirst){
 				ArrowScript.mArrow.setPos(8);

@@ -108,7 +108,8 @@ namespace FarmStart
 			Frame();
 		}
 
-		/// <summary>The newest active object with this name or path "A/B/C"; a copy's "(Clone)" may be left out,
+		/// <summary>The newest active object with this name or path "A/B/C" (each name below the one before, not
+		/// necessarily right below); a copy's "(Clone)" may be left out,
 		/// and "NAME[N]" is the Nth of that name, counted from 1 in the order they were made.</summary>
 		public static GameObject Find(string path)
 		{
@@ -121,7 +122,8 @@ namespace FarmStart
 				if (!go.activeInHierarchy || !Named(go, parts[parts.Length - 1])) continue;
 				Transform t = go.transform;
 				int i = parts.Length - 2;
-				while (i >= 0 && t.parent != null && Named(t.parent.gameObject, parts[i])) { t = t.parent; i--; }
+				for (t = t.parent; i >= 0 && t != null; t = t.parent)
+					if (Named(t.gameObject, parts[i])) i--;
 				if (i < 0) found.Add(go);
 			}
 			GameObject pick = nth > 0 ? (nth <= found.Count ? found[nth - 1] : null) : (found.Count > 0 ? found[found.Count - 1] : null);
