@@ -131,6 +131,7 @@ namespace FarmStart
 			return pick;
 		}
 
+
 		static bool Named(GameObject go, string name) { return go.name == name || go.name == name + "(Clone)"; }
 
 		/// <summary>The screen as text: the active objects under root (or all), indented, with what each shows.</summary>

@@ -42,6 +42,14 @@ namespace Farm.Tests
 		public static string Text(string path) { return Player.Find(path).GetComponent<UILabel>().text; }
 		public static GameObject Obj(string path) { return Player.Find(path); }
 
+		/// <summary>The object, or null without a word.</summary>
+		public static GameObject Maybe(string path)
+		{
+			TextWriter was = Console.Out;
+			Console.SetOut(TextWriter.Null);
+			try { return Player.Find(path); } finally { Console.SetOut(was); }
+		}
+
 		public IEnumerable<string> Exceptions { get { return Log.FindAll(l => l.StartsWith("Exception")); } }
 	}
 }
