@@ -90,6 +90,7 @@ public class BoardSXScript : MonoBehaviour
         btnSelect.SetActive(true);
         muiten.SetActive(true);
         pos = 0;
+        itemSx2.SetActive(true);
         item1.setValueTH(0);
         item2.setValueTH(1);
         item3.setValueTH(2);
@@ -115,7 +116,7 @@ public class BoardSXScript : MonoBehaviour
         item3.setValueTH(8);
     }
     /// <summary>
-    /// Uses only slots 1 and 3 and deactivates slot 2. No other setup here reactivates itemSx2.
+    /// Uses only slots 1 and 3 and deactivates slot 2; the other setups show slot 2 again.
     /// </summary>
     public void SXBapRang()
     {
@@ -125,7 +126,7 @@ public class BoardSXScript : MonoBehaviour
         pos = 0;
         itemSx2.SetActive(false);
         item1.setValueBapRang(0);
-        item3.setValueBapRang(2);
+        item3.setValueBapRang(1);
     }
     public void SXAoLen()
     {
@@ -133,6 +134,7 @@ public class BoardSXScript : MonoBehaviour
         btnSelect.SetActive(true);
         muiten.SetActive(true);
         pos = 0;
+        itemSx2.SetActive(true);
         item1.setValueAoLen(0);
         item2.setValueAoLen(1);
         item3.setValueAoLen(2);
@@ -143,6 +145,7 @@ public class BoardSXScript : MonoBehaviour
         btnSelect.SetActive(false);
         muiten.SetActive(true);
         pos = 0;
+        itemSx2.SetActive(true);
         item1.setValueBo(0);
         item2.setValueBo(1);
         item3.setValueBo(2);
@@ -154,6 +157,7 @@ public class BoardSXScript : MonoBehaviour
         btnSelect.SetActive(false);
         muiten.SetActive(true);
         pos = 0;
+        itemSx2.SetActive(true);
         item1.setValueBanhMi(0);
         item2.setValueBanhMi(1);
         item3.setValueBanhMi(2);
@@ -165,6 +169,7 @@ public class BoardSXScript : MonoBehaviour
         btnSelect.SetActive(false);
         muiten.SetActive(true);
         pos = 0;
+        itemSx2.SetActive(true);
         item1.setValueBanhNgot(0);
         item2.setValueBanhNgot(1);
         item3.setValueBanhNgot(2);
@@ -175,6 +180,7 @@ public class BoardSXScript : MonoBehaviour
         btnSelect.SetActive(false);
         muiten.SetActive(true);
         pos = 0;
+        itemSx2.SetActive(true);
         item1.setValueDuong(0);
         item2.setValueDuong(1);
         item3.setValueDuong(2);
@@ -214,6 +220,7 @@ public class BoardSXScript : MonoBehaviour
 		btnSelect.SetActive(true);
         muiten.SetActive(true);
         pos = 0;
+        itemSx2.SetActive(true);
         item1.setValueThucAn(0);
         item2.setValueThucAn(1);
         item3.setValueThucAn(2);

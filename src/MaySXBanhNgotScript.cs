@@ -144,7 +144,8 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				// frame.
 				check();
 			}
-			tCL = (double)timesx[idRun] - ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
+			if (idRun >= 0)
+				tCL = (double)timesx[idRun] - ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
 		}
 		else
 		{

@@ -119,7 +119,8 @@ public class MaySXBapRangScript : MonoBehaviour
 
 			// Remaining seconds shown by the timer. For example, 1800 - 600 elapsed gives 1200,
 			// and it goes negative if completion is late.
-			tCL = timesx [idRun] - ((System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
+			if (idRun >= 0)
+				tCL = timesx [idRun] - ((System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
 		} else {
 			tCL = 0;
 			TimerScript.mTime.transform.gameObject.SetActive (false);

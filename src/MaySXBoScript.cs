@@ -121,7 +121,8 @@ public class MaySXBoScript : MonoBehaviour {
 			}
 			// tCL is the remaining seconds shown by the timer. For example, job 1 (1800 s) started
 			// 500 s ago gives 1300.
-			tCL = timesx [idRun] - ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
+			if (idRun >= 0)
+				tCL = timesx [idRun] - ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
 		} else {
 			tCL = 0;
 			TimerScript.mTime.transform.gameObject.SetActive (false);

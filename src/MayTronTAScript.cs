@@ -141,7 +141,8 @@ public class MayTronTAScript : MonoBehaviour {
 			}
 			// Remaining seconds shown by the timer; it goes negative for a frame when check has
 			// not yet advanced the queue.
-			tCL=timesx [idRun]-((DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds-timeBg);
+			if (idRun >= 0)
+				tCL=timesx [idRun]-((DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds-timeBg);
 		} else {
 			tCL=0;
 			TimerScript.mTime.transform.gameObject.SetActive (false);
