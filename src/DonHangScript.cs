@@ -484,12 +484,14 @@ public class DonHangScript : MonoBehaviour {
 					// A draw of 3 becomes types 4 and up, each chosen at most once; e.g.
 					// DonHang[3] = 2 gives type 4 or 5.
 					int t1 = Random.Range(1, ImageItemShopScript.mItem.DonHang[tmp] + 1)+3;
-					// Loops until it finds a type not yet used, so if every allowed type is
-					// already taken this never ends.
-					while(CheckContain(t1, type)){
+					// Loops until it finds a type not yet used; once every allowed type is taken,
+					// the slot falls back to type 0 like a category with a negative DonHang.
+					bool free = false;
+					for (int k = 4; k <= ImageItemShopScript.mItem.DonHang[tmp] + 3; k++) free |= !CheckContain(k, type);
+					while(free && CheckContain(t1, type)){
 						t1 = Random.Range(1, ImageItemShopScript.mItem.DonHang[tmp] + 1) + 3;
 					}
-					type[i] = t1; //neu co thi bang
+					type[i] = free ? t1 : 0; //neu co thi bang
 				}
 				else{
 					// A category with a negative DonHang falls back to type 0, which can repeat

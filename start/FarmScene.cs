@@ -109,13 +109,17 @@ namespace FarmStart
 			Warehouse("Kho1", -6.5f, -2.5f, "kholuongthuc").AddComponent<OpenKho1Script>();
 			Warehouse("Kho2", -4.5f, -2.5f, "khothucpham").AddComponent<OpenKho2Script>();
 
+			// The trucks' clips drive them on and off the farm; their end events carry the delivery on.
 			GameObject xe = Spr("Xe", null, 5.5f, -3f, "truck");
 			xe.AddComponent<XeScript>();
-			GameObject xeDi = Spr("XeDi", null, 5.5f, -3f, "truck leaving");
-			Anim(xeDi, "mState", 1, Designer.TruckSeconds, "setBg");
+			Vector3 road = new Vector3(5.5f, -3f, 0), park = new Vector3(5.5f, -3.8f, 0), away = new Vector3(20f, -20f, 0);
+			GameObject xeDi = Spr("XeDi", null, away.x, away.y, "truck leaving");
+			Anim(xeDi, "mState", 1, 0f, (Action)(() => xeDi.transform.position = road), "mState", 1, Designer.TruckSeconds, "setBg",
+				"mState", 0, 0f, (Action)(() => xeDi.transform.position = away));
 			xeDi.AddComponent<XeDiScript>();
-			GameObject xeVe = Spr("XeVe", null, 5.5f, -3.8f, "truck returning");
-			Anim(xeVe, "mState", 1, Designer.TruckSeconds, "setVe");
+			GameObject xeVe = Spr("XeVe", null, away.x, away.y, "truck returning");
+			Anim(xeVe, "mState", 1, Designer.TruckSeconds, (Action)(() => xeVe.transform.position = park), "mState", 1, Designer.TruckSeconds, "setVe",
+				"mState", 2, 0f, (Action)(() => xeVe.transform.position = park), "mState", 0, 0f, (Action)(() => xeVe.transform.position = away));
 			XeVeScript xeVeScript = xeVe.AddComponent<XeVeScript>();
 			Spr("BangTin", null, 3.5f, -3f, "notice board").AddComponent<BnagTinScript>();
 

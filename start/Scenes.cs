@@ -30,7 +30,7 @@ namespace FarmStart
 		public const int StartingChickens = 2;
 		public const float PanelSeconds = 0.3f;
 		public const float NoticeSeconds = 1.5f;
-		public const float TruckSeconds = 2f;
+		public const float TruckSeconds = 1f;
 		public const float ToolSeconds = 1f;
 		public const float PopupSeconds = 1f;
 	}

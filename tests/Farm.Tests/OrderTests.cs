@@ -1,0 +1,64 @@
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+namespace Farm.Tests
+{
+	public class OrderTests
+	{
+		static KhoScript Kho { get { return KhoScript.mKho; } }
+		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
+
+		static int[][] Stores()
+		{
+			return new[] { Kho.ThuHoachs, Kho.SPGiaSucs, Kho.CayLauNams, null, Kho.BanhMis, Kho.Bos, Kho.Duongs, Kho.BanhNgots, Kho.BapRangs, Kho.AoLens };
+		}
+
+		static int Held(int[] v) { return v[0] < 0 ? 0 : Stores()[v[0]][v[1]]; }
+
+		[Fact]
+		public void AShippedOrderTakesItsGoodsAndTheReturningTruckPaysOut()
+		{
+			Game g = Game.Returning();
+			MC.LEVEL = 40;
+			foreach (int[] a in Stores()) if (a != null) for (int i = 0; i < a.Length; i++) a[i] = 50;
+			g.Do("tap Xe", "tap BoardOrder/Order2");
+			DonHangScript card = Game.Obj("BoardOrder/Order2").GetComponent<DonHangScript>();
+			Assert.True(card.isEnough);
+			int[] v = card.value1;
+			int before = Held(v), coin = MC.COIN, star = MC.STAR, pay = card.coin, stars = card.star;
+			g.Do("tap BoardOrder/Ship");
+			Assert.Equal(before - v[2], Held(v));
+			Assert.Null(Game.Maybe("Xe"));
+			Assert.True(card.isChuyen);
+			g.Do("wait 2.5", "tap XeVe");
+			Assert.Equal(coin + pay, MC.COIN);
+			Assert.Equal(star + stars, MC.STAR);
+			Assert.NotNull(Game.Maybe("Xe"));
+			Assert.Equal(coin + pay + "", Game.Text("Bar/Coin"));
+		}
+
+		[Fact]
+		public void AnOrderWithoutTheGoodsIsRefusedAndTakesNothing()
+		{
+			Game g = Game.Returning().Do("tap BangTin", "tap BoardOrder/Order1", "tap BoardOrder/Ship");
+			Assert.Equal("You don't have enough resource!", Game.Text("ThongBao"));
+			Assert.NotNull(Game.Maybe("Xe"));
+			Assert.All(Kho.ThuHoachs, n => Assert.Equal(0, n));
+			g.Do("wait 0.5");
+			Assert.Null(Game.Maybe("BoardOrder"));
+		}
+
+		[Fact]
+		public void OrdersAreDrawnToTheEndAtLevelsWithOneMachineGoodsType()
+		{
+			Game g = Game.Returning();
+			MC.LEVEL = 4;
+			ImageItemShopScript.mItem.UpdateDonHang();
+			Assert.Equal(1, ImageItemShopScript.mItem.DonHang[3]);
+			DonHangScript card = BoardOrderScript.mBoard.o1.GetComponent<DonHangScript>();
+			Task draws = Task.Run(() => { for (int i = 0; i < 300; i++) card.setValue(2); });
+			Assert.True(draws.Wait(5000));
+		}
+	}
+}
