@@ -340,7 +340,6 @@ namespace FarmStart
 		static GameObject Tree(int id)
 		{
 			GameObject t = Spr("Tree" + id, prefabs, 0, 0, "tree " + id + " young", "caylaunam");
-			Box(t, 1f, 1.2f);
 			GameObject bottom = Obj("Bottom", t.transform, 0, 0, "bottom");
 			Box(bottom, 1f, 1.2f);
 			bottom.AddComponent<ChuongScript>();
@@ -355,9 +354,8 @@ namespace FarmStart
 		static GameObject Decoration(int id)
 		{
 			GameObject d = Spr("Decoration" + id, prefabs, 0, 0, "decoration " + id, "trangtri");
-			Box(d, 1f, 1f);
 			GameObject bottom = Obj("Bottom", d.transform, 0, 0, "bottom");
-			Box(bottom, 1f, 1f);
+			Box(bottom, 1f, 0.6f).offset = new Vector2(0.3f, 0);
 			bottom.AddComponent<ChuongScript>();
 			d.With<ItemTrangTriScript>(s => { s.ID = id; s.Bottom = bottom; });
 			return d;

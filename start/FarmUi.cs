@@ -113,7 +113,7 @@ namespace FarmStart
 				k.kho2 = Ui("StorageTab", t, -3.5f, 3.4f, "storage");
 				k.btnNangCap = Ui("Upgrade", t, 5, -3.4f, "upgrade");
 				k.btnNangCap.AddComponent<NangCapScript>();
-				k.soluong = Label("Count", t, 0, -3.4f);
+				k.soluong = Label("Load", t, 0, -3.4f);
 				k.name = Label("Name", t, 0, 3.4f);
 			});
 		}
