@@ -149,6 +149,7 @@ public class MainCameraScript : MonoBehaviour {
 		ListMayThucAn.mList.SaveData ();
 		TrangTriScript.mList.SaveData ();
 		ListVatCanScript.mList.SaveData ();
+		ListVatCanScript1.mList.SaveData ();
 		KhoScript.mKho.SaveData ();
 		OpenKho1Script.mKho.SaveData ();
 		OpenKho2Script.mKho.SaveData ();

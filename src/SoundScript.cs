@@ -21,6 +21,7 @@ public class SoundScript : MonoBehaviour {
         FarmAudios.OnMusic = !FarmAudios.OnMusic;
         // The background track is started or stopped to match the new music flag.
         FarmAudios.Instance.PlayBgSound1(FarmAudios.OnMusic);
+        FarmAudios.Instance.SaveInfor();
         if(FarmAudios.OnSound) {
             gameObject.GetComponent<UI2DSprite>().sprite2D = On;
         } else {

@@ -24,12 +24,12 @@ public class barScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Applies at most one level-up per call and refreshes all labels. LEVELSTAR needs entries up
-	/// to index 46.
+	/// Applies at most one level-up per call and refreshes all labels. LEVELDATA holds the rewards
+	/// up to level 44; from level 45 on, the cost and reward of the other branch apply.
 	/// </summary>
 	public void updateValue(){
 		
-		if(MainCameraScript.Instance.LEVEL <= 45){
+		if(MainCameraScript.Instance.LEVEL < 45){
 			if(MainCameraScript.Instance.STAR >= MainCameraScript.LEVELSTAR[MainCameraScript.Instance.LEVEL]){
 				MainCameraScript.Instance.STAR -= MainCameraScript.LEVELSTAR[MainCameraScript.Instance.LEVEL];
 				

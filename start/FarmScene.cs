@@ -114,12 +114,12 @@ namespace FarmStart
 			xe.AddComponent<XeScript>();
 			Vector3 road = new Vector3(5.5f, -3f, 0), park = new Vector3(5.5f, -3.8f, 0), away = new Vector3(20f, -20f, 0);
 			GameObject xeDi = Spr("XeDi", null, away.x, away.y, "truck leaving");
-			Anim(xeDi, "mState", 1, 0f, (Action)(() => xeDi.transform.position = road), "mState", 1, Designer.TruckSeconds, "setBg",
-				"mState", 0, 0f, (Action)(() => xeDi.transform.position = away));
+			Anim(xeDi, "mState", 1, 0f, (Action<GameObject>)(go => go.transform.position = road), "mState", 1, Designer.TruckSeconds, "setBg",
+				"mState", 0, 0f, (Action<GameObject>)(go => go.transform.position = away));
 			xeDi.AddComponent<XeDiScript>();
 			GameObject xeVe = Spr("XeVe", null, away.x, away.y, "truck returning");
-			Anim(xeVe, "mState", 1, Designer.TruckSeconds, (Action)(() => xeVe.transform.position = park), "mState", 1, Designer.TruckSeconds, "setVe",
-				"mState", 2, 0f, (Action)(() => xeVe.transform.position = park), "mState", 0, 0f, (Action)(() => xeVe.transform.position = away));
+			Anim(xeVe, "mState", 1, Designer.TruckSeconds, (Action<GameObject>)(go => go.transform.position = park), "mState", 1, Designer.TruckSeconds, "setVe",
+				"mState", 2, 0f, (Action<GameObject>)(go => go.transform.position = park), "mState", 0, 0f, (Action<GameObject>)(go => go.transform.position = away));
 			XeVeScript xeVeScript = xeVe.AddComponent<XeVeScript>();
 			Spr("BangTin", null, 3.5f, -3f, "notice board").AddComponent<BnagTinScript>();
 
@@ -225,7 +225,7 @@ namespace FarmStart
 			s.With<SubScript>(x => { x.item = item; x.text = text; x.item1 = item1; x.text1 = text1; x.item2 = item2; x.text2 = text2; });
 			GameObject fall = Obj("Fall", s.transform);
 			fall.AddComponent<SubAniScript>();
-			Anim(fall, null, null, Designer.PopupSeconds, (Action)(() => fall.transform.localPosition -= new Vector3(0, 0.5f, 0)));
+			Anim(fall, null, null, Designer.PopupSeconds, (Action<GameObject>)(go => go.transform.localPosition -= new Vector3(0, 0.5f, 0)));
 			return s;
 		}
 

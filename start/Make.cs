@@ -77,7 +77,7 @@ namespace FarmStart
 			Animator a = go.AddComponent<Animator>();
 			for (int i = 0; i + 3 < events.Length; i += 4)
 			{
-				if (events[i + 3] is Action) a.AddEvent((string)events[i], events[i + 1], Convert.ToSingle(events[i + 2]), (Action)events[i + 3]);
+				if (events[i + 3] is Action<GameObject>) a.AddEvent((string)events[i], events[i + 1], Convert.ToSingle(events[i + 2]), (Action<GameObject>)events[i + 3]);
 				else a.AddEvent((string)events[i], events[i + 1], Convert.ToSingle(events[i + 2]), (string)events[i + 3]);
 			}
 			return a;

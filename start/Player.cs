@@ -46,6 +46,7 @@ namespace FarmStart
 					break;
 				case "key": Need(w, 2, () => { Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Frame(); }); break;
 				case "wait": Need(w, 2, () => Wait(Num(w[1]))); break;
+				case "pinch": Need(w, 2, () => Pinch(Num(w[1]))); break;
 				case "show": Console.Write(Show(w.Length > 1 ? Find(w[1]) : null)); break;
 				case "type":
 					Need(w, 2, () =>
@@ -56,7 +57,7 @@ namespace FarmStart
 					break;
 				case "send": Need(w, 3, () => { GameObject go = Find(w[1]); if (go != null) { Engine.SendMessage(go, w[2]); Frame(); } }); break;
 				case "quit": quit = true; break;
-				default: Console.WriteLine("Commands: tap NAME | drag NAME X Y | drag NAME to NAME2 | key KEY | wait S | show [NAME] | type NAME TEXT | send NAME METHOD | quit"); break;
+				default: Console.WriteLine("Commands: tap NAME | drag NAME X Y | drag NAME to NAME2 | key KEY | wait S | show [NAME] | pinch D | type NAME TEXT | send NAME METHOD | quit"); break;
 			}
 		}
 
@@ -106,6 +107,22 @@ namespace FarmStart
 			}
 			Engine.QueueInput(go, "OnMouseUp");
 			Frame();
+		}
+
+		/// <summary>Two fingers touch down moving apart by d screen pixels (together for a negative d), then lift.</summary>
+		public void Pinch(float d)
+		{
+			Vector2 mid = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+			Vector2 half = new Vector2(100 + Math.Max(d, 0) / 2f, 0), step = new Vector2(d / 2f, 0);
+			Input.SetTouches(
+				new Touch { fingerId = 0, position = mid - half, deltaPosition = -step, phase = TouchPhase.Began },
+				new Touch { fingerId = 1, position = mid + half, deltaPosition = step, phase = TouchPhase.Began });
+			Frame();
+			Input.SetTouches(
+				new Touch { fingerId = 0, position = mid - half, phase = TouchPhase.Ended },
+				new Touch { fingerId = 1, position = mid + half, phase = TouchPhase.Ended });
+			Frame();
+			Input.SetTouches();
 		}
 
 		/// <summary>The newest active object with this name or path "A/B/C" (each name below the one before, not

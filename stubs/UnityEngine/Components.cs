@@ -94,7 +94,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		readonly List<(string param, object value, float delay, Action act)> events = new List<(string, object, float, Action)>();
+		List<(string param, object value, float delay, Action<GameObject> act)> events = new List<(string, object, float, Action<GameObject>)>();
 
 		public bool GetBool(string name) { object v; return values.TryGetValue(name, out v) && v is bool && (bool)v; }
 		public int GetInteger(string name) { object v; return values.TryGetValue(name, out v) && v is int ? (int)v : 0; }
@@ -105,11 +105,12 @@ namespace UnityEngine
 		/// animator wakes), send message to this object after delay seconds.</summary>
 		public void AddEvent(string param, object value, float delay, string message)
 		{
-			AddEvent(param, value, delay, () => Engine.SendMessage(gameObject, message));
+			AddEvent(param, value, delay, go => Engine.SendMessage(go, message));
 		}
 
-		/// <summary>The same, for what a clip itself does (a move, say) rather than an event it sends.</summary>
-		public void AddEvent(string param, object value, float delay, Action act)
+		/// <summary>The same, for what a clip itself does to its object (a move, say) rather than an event it sends.
+		/// Copies of the object get the events too, as they get the clips.</summary>
+		public void AddEvent(string param, object value, float delay, Action<GameObject> act)
 		{
 			events.Add((param, value, delay, act));
 		}
@@ -129,8 +130,8 @@ namespace UnityEngine
 			foreach (var e in events)
 				if (e.param == name && Equals(e.value, value))
 				{
-					Action act = e.act;
-					Engine.After(this, e.delay, () => { if (gameObject.activeInHierarchy) act(); });
+					Action<GameObject> act = e.act;
+					Engine.After(this, e.delay, () => { if (gameObject.activeInHierarchy) act(gameObject); });
 				}
 		}
 	}
