@@ -39,6 +39,14 @@ namespace Farm.Tests
 			return this;
 		}
 
+		/// <summary>Plays on until the condition holds, for at most the seconds given.</summary>
+		public Game Until(Func<bool> done, double seconds = 5)
+		{
+			System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
+			while (!done() && sw.Elapsed.TotalSeconds < seconds) Player.Wait(0.1);
+			return this;
+		}
+
 		public static string Text(string path) { return Player.Find(path).GetComponent<UILabel>().text; }
 		public static GameObject Obj(string path) { return Player.Find(path); }
 
