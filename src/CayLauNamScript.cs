@@ -37,8 +37,8 @@ public class CayLauNamScript : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// A tree restored by setData gets this value overwritten by the saved TimePlant, so Start
-		// must not run after setData for saved growth to be kept.
+		// A tree restored by setData keeps its saved TimePlant; a new tree starts growing now.
+		if (TimePlant == 0)
 		TimePlant = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds ;
 	}
 

@@ -15,6 +15,7 @@ public class ListAnimalCoteScript : MonoBehaviour {
 	public static List<GameObject> ListMay = new List<GameObject>();
 	void Awake(){
 		mList=this;
+		ListMay.Clear();
 	}
 	// Use this for initialization
 	void Start () {

@@ -13,6 +13,7 @@ public class ListCayLNScript : MonoBehaviour {
 	public static List<GameObject> ListMay = new List<GameObject>();
 	void Awake(){
 		mList=this;
+		ListMay.Clear();
 	}
 	// Use this for initialization
 	void Start () {

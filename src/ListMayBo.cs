@@ -8,6 +8,7 @@ public class ListMayBo : MonoBehaviour {
 	public static List<GameObject> ListMay = new List<GameObject>();
 	private void Awake(){
 		mList = this;
+		ListMay.Clear();
 	}
 	// Use this for initialization
 	void Start () {

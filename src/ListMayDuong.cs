@@ -6,6 +6,7 @@ public class ListMayDuong : MonoBehaviour {
 	public static List<GameObject> ListMay = new List<GameObject>();
 	private void Awake(){
 		mList = this;
+		ListMay.Clear();
 	}
 	// Use this for initialization
 	void Start () {

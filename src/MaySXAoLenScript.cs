@@ -55,7 +55,7 @@ public class MaySXAoLenScript : MonoBehaviour {
 	{
 		isClick = c;
 	}
-	void Start ()
+	void Awake ()
 	{
 		mAni = image.transform.GetComponent<Animator> ();
 		item1.SetActive (false);

@@ -58,7 +58,7 @@ public class MaySXBanhNgotScript : MonoBehaviour
 		isClick = c;
 	}
 
-	private void Start()
+	private void Awake()
 	{
 		mAni = base.transform.GetComponent<Animator>();
 		item1.SetActive(false);

@@ -32,7 +32,7 @@ public class MaySXBoScript : MonoBehaviour {
 		isClick = c;
 	}
 
-	void Start () {
+	void Awake () {
 		mAni = image.transform.GetComponent<Animator> ();
 		item1.SetActive (false);
 		item2.SetActive (false);

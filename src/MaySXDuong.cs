@@ -46,7 +46,7 @@ public class MaySXDuong : MonoBehaviour {
     }
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         mAni = transform.GetComponent<Animator>();
         item1.SetActive(false);

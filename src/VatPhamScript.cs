@@ -261,6 +261,7 @@ public class VatPhamScript : MonoBehaviour {
 
 					MainCameraScript.isAddNew = false;
 					VatCan.SetActive(false);
+					ListCayLNScript.ListMay.Remove(VatCan);
 				}
 			}
 

@@ -82,6 +82,7 @@ namespace FarmStart
 			Input.mousePosition = Screen(go.transform.position);
 			Engine.QueueInput(go, "OnMouseDown");
 			Frame();
+			if (!go) return;
 			Engine.QueueInput(go, "OnMouseUp");
 			Engine.QueueInput(go, "OnClick");
 			UnityEngine.UI.Button b = go.GetComponent<UnityEngine.UI.Button>();

@@ -81,6 +81,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
+			if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
 			foreach (Component c in components)
 				if (c is T && !c.destroyed) return (T)(object)c;
 			return default(T);
@@ -204,6 +205,12 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+	}
+
+	/// <summary>What Unity throws when a destroyed object is used.</summary>
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -82,6 +82,22 @@ namespace Farm.Tests
 		}
 
 		[Fact]
+		public void BackFromTheMoreGamesSceneTheFarmLoadsAndSavesAsBefore()
+		{
+			server = new GameServer.Server(port);
+			Game g = Game.Returning().Do("key Escape", "wait 0.2");
+			g = g.Restart().Do("tap ButtonMore", "wait 0.3");
+			Assert.Equal("MoreGameScene", Engine.SceneName);
+			Assert.False(QuitButtonScript.isQuit);
+			g.Do("tap Back", "wait 0.3");
+			Assert.Equal("Farm", Engine.SceneName);
+			Assert.Equal(6, ListSoilScript.ListMay.Count);
+			g.Do("tap BtnSetting", "tap Settings/Quit");
+			Assert.Empty(g.Exceptions);
+			Assert.Equal(6, PlayerPrefs.GetString("ListSoil").Split('@').Length);
+		}
+
+		[Fact]
 		public void OnAndroidShareRateAndAdClicksGoThroughThePlugin()
 		{
 			Environment.SetEnvironmentVariable("UNITY_PLATFORM", "Android");
