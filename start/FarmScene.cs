@@ -371,30 +371,33 @@ namespace FarmStart
 			return k;
 		}
 
-		static void BigTree(string name, Transform parent, float x, float y)
+		/// <summary>A tree on the land with its trunk, which falls at the end of its felling clip, and the
+		/// prefab of its tool, whose clip ends with message sent from the saw one level below its root or
+		/// from the axe at its root.</summary>
+		static GameObject Felled(string name, Transform parent, float x, float y, string sprite, string tool, bool atRoot, string message, out GameObject than, out GameObject toolPrefab)
 		{
 			GameObject t = Obj(name, parent, x, y, "vatcan");
-			GameObject than = Spr("Than", t.transform, 0, 0, "big tree");
+			than = Spr("Than", t.transform, 0, 0, sprite);
 			Anim(than, "isChat", true, Designer.ToolSeconds, "endThan");
 			than.AddComponent<ChatCayToScript>();
-			GameObject saw = Obj("Saw", prefabs);
-			GameObject blade = Spr("Blade", saw.transform, 0, 0, "saw");
-			Anim(blade, "isRun", true, Designer.ToolSeconds, "endCua");
-			blade.AddComponent<ChatCayToScript>();
-			t.With<CayToScript>(c => { c.Than = than; c.Cua = saw; });
+			toolPrefab = Obj(tool, prefabs);
+			GameObject blade = Spr("Blade", toolPrefab.transform, 0, 0, tool.ToLower());
+			GameObject moving = atRoot ? toolPrefab : blade;
+			Anim(moving, "isRun", true, Designer.ToolSeconds, message);
+			moving.AddComponent<ChatCayToScript>();
+			return t;
+		}
+
+		static void BigTree(string name, Transform parent, float x, float y)
+		{
+			GameObject than, saw;
+			Felled(name, parent, x, y, "big tree", "Saw", false, "endCua", out than, out saw).With<CayToScript>(c => { c.Than = than; c.Cua = saw; });
 		}
 
 		static void SmallTree(string name, Transform parent, float x, float y)
 		{
-			GameObject t = Obj(name, parent, x, y, "vatcan");
-			GameObject than = Spr("Than", t.transform, 0, 0, "small tree");
-			Anim(than, "isChat", true, Designer.ToolSeconds, "endThan");
-			than.AddComponent<ChatCayToScript>();
-			GameObject axe = Obj("Axe", prefabs);
-			Spr("Head", axe.transform, 0, 0, "axe");
-			Anim(axe, "isRun", true, Designer.ToolSeconds, "endRiu");
-			axe.AddComponent<ChatCayToScript>();
-			t.With<CayNhoScript>(c => { c.Than = than; c.Riu = axe; });
+			GameObject than, axe;
+			Felled(name, parent, x, y, "small tree", "Axe", true, "endRiu", out than, out axe).With<CayNhoScript>(c => { c.Than = than; c.Riu = axe; });
 		}
 
 		/// <summary>A draggable board item: a sprite with its count below and a collider.</summary>

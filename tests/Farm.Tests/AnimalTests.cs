@@ -3,10 +3,8 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class AnimalTests
+	public class AnimalTests : FarmTest
 	{
-		static KhoScript Kho { get { return KhoScript.mKho; } }
-		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
 		static AnimalScript Chicken(int n) { return Game.Obj("Coop/Chicken" + n).GetComponent<AnimalScript>(); }
 
 		static Game Shop(string tab)

@@ -3,10 +3,8 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class FarmingTests
+	public class FarmingTests : FarmTest
 	{
-		static KhoScript Kho { get { return KhoScript.mKho; } }
-		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
 		static DatScript Plot(string name) { return Game.Obj(name).GetComponent<DatScript>(); }
 
 		[Fact]

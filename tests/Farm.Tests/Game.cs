@@ -60,4 +60,11 @@ namespace Farm.Tests
 
 		public IEnumerable<string> Exceptions { get { return Log.FindAll(l => l.StartsWith("Exception")); } }
 	}
+
+	/// <summary>The game's warehouse and main values, as the tests read them.</summary>
+	public abstract class FarmTest
+	{
+		protected static KhoScript Kho { get { return KhoScript.mKho; } }
+		protected static MainCameraScript MC { get { return MainCameraScript.Instance; } }
+	}
 }

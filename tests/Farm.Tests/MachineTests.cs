@@ -4,11 +4,9 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class MachineTests
+	public class MachineTests : FarmTest
 	{
 		static readonly string[] Names = { "Mill", "Bakery", "Dairy", "SugarMill", "PieOven", "Popcorn", "Loom" };
-		static KhoScript Kho { get { return KhoScript.mKho; } }
-		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
 
 		/// <summary>A returning player at level 32 buys machine k in the shop and places it.</summary>
 		static Game Buy(int k)

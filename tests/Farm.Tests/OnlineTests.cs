@@ -7,7 +7,7 @@ using Xunit;
 namespace Farm.Tests
 {
 	/// <summary>Each test starts the game-server stand-in on a free loopback port and points the game's WWW at it.</summary>
-	public sealed class OnlineTests : IDisposable
+	public sealed class OnlineTests : FarmTest, IDisposable
 	{
 		readonly int port = FreePort();
 		GameServer.Server server;
@@ -29,8 +29,6 @@ namespace Farm.Tests
 			l.Stop();
 			return p;
 		}
-
-		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
 
 		[Fact]
 		public void ANameGivenAtALevelUpPostsTheScoreAndTheBoardListsIt()

@@ -4,10 +4,8 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class OrderTests
+	public class OrderTests : FarmTest
 	{
-		static KhoScript Kho { get { return KhoScript.mKho; } }
-		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
 
 		static int[][] Stores()
 		{

@@ -5,10 +5,8 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class SaveTests
+	public class SaveTests : FarmTest
 	{
-		static KhoScript Kho { get { return KhoScript.mKho; } }
-		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
 
 		static void Buy(Game g, string tab, string list, int item, string drag, float x, float y)
 		{

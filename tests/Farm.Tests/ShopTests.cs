@@ -3,10 +3,8 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class ShopTests
+	public class ShopTests : FarmTest
 	{
-		static KhoScript Kho { get { return KhoScript.mKho; } }
-		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
 
 		static Game Shop(string tab, int level = 1)
 		{

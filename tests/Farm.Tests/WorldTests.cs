@@ -4,10 +4,8 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class WorldTests
+	public class WorldTests : FarmTest
 	{
-		static KhoScript Kho { get { return KhoScript.mKho; } }
-		static MainCameraScript MC { get { return MainCameraScript.Instance; } }
 
 		[Fact]
 		public void AnObstacleClearedWithATool()
