@@ -47,7 +47,10 @@ namespace FarmStart
 				case "key": Need(w, 2, () => { Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Frame(); }); break;
 				case "wait": Need(w, 2, () => Wait(Num(w[1]))); break;
 				case "pinch": Need(w, 2, () => Pinch(Num(w[1]))); break;
-				case "show": Console.Write(Show(w.Length > 1 ? Find(w[1]) : null)); break;
+				case "show":
+					GameObject under = w.Length > 1 ? Find(w[1]) : null;
+					if (w.Length == 1 || under != null) Console.Write(Show(under));
+					break;
 				case "type":
 					Need(w, 2, () =>
 					{

@@ -48,7 +48,7 @@ namespace Farm.Tests
 		}
 
 		[Fact]
-		public void OrdersAreDrawnToTheEndAtLevelsWithOneMachineGoodsType()
+		public async Task OrdersAreDrawnToTheEndAtLevelsWithOneMachineGoodsType()
 		{
 			Game g = Game.Returning();
 			MC.LEVEL = 4;
@@ -56,7 +56,7 @@ namespace Farm.Tests
 			Assert.Equal(1, ImageItemShopScript.mItem.DonHang[3]);
 			DonHangScript card = BoardOrderScript.mBoard.o1.GetComponent<DonHangScript>();
 			Task draws = Task.Run(() => { for (int i = 0; i < 300; i++) card.setValue(2); });
-			Assert.True(draws.Wait(5000));
+			Assert.Same(draws, await Task.WhenAny(draws, Task.Delay(5000)));
 		}
 	}
 }
