@@ -65,12 +65,10 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture;
-		public Rect rect;
-		public Vector2 pivot;
 		public Sprite(string name) { this.name = name; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite(texture == null ? "sprite" : texture.name) { texture = texture, rect = rect, pivot = pivot };
+			return new Sprite(texture == null ? "sprite" : texture.name) { texture = texture };
 		}
 	}
 

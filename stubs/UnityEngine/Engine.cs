@@ -1,5 +1,6 @@
-// Stand-in for the Unity player loop: the frame (Awake, Start, input messages, 2D triggers, Update,
-// coroutines, Invoke, Destroy), Instantiate's cloning, messages by name, and scene loading.
+// Stand-in for the Unity player loop: Awake as objects become active, the frame (Start, 2D triggers,
+// input messages, Update, coroutines, Invoke and Destroy), Instantiate's cloning, messages by name,
+// and scene loading.
 // The start drives it with Engine.Step and the input calls below.
 using System;
 using System.Collections;
@@ -24,7 +25,6 @@ namespace UnityEngine
 		/// <summary>Builds a scene by name; the start registers it. Returns false for an unknown name.</summary>
 		public static Func<string, bool> SceneLoader;
 		public static string SceneName { get; private set; }
-		public static int FrameCount { get; private set; }
 		/// <summary>Every live object, in the order they were made.</summary>
 		public static IEnumerable<GameObject> All
 		{
@@ -282,9 +282,6 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.Tick((float)clock.Elapsed.TotalSeconds);
-			FrameCount++;
-			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null && go.activeInHierarchy) AwakeTree(go);
 			// Objects made by a Start get theirs in the same frame, before the triggers reach them.
 			for (bool again = true; again;)
 			{
