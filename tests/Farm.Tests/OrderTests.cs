@@ -19,14 +19,17 @@ namespace Farm.Tests
 		{
 			Game g = Game.Returning();
 			MC.LEVEL = 40;
-			foreach (int[] a in Stores()) if (a != null) for (int i = 0; i < a.Length; i++) a[i] = 50;
+			foreach (int[] a in Stores()) if (a != null) for (int i = 0; i < a.Length; i++) a[i] = 100;
 			g.Do("tap Xe", "tap BoardOrder/Order2");
 			DonHangScript card = Game.Obj("BoardOrder/Order2").GetComponent<DonHangScript>();
 			Assert.True(card.isEnough);
 			int[] v = card.value1;
+			int need = 0;
+			foreach (int[] w in new[] { card.value1, card.value2, card.value3, card.value4, card.value5, card.value6 })
+				if (w[0] == v[0] && w[1] == v[1]) need += w[2];
 			int before = Held(v), coin = MC.COIN, star = MC.STAR, pay = card.coin, stars = card.star;
 			g.Do("tap BoardOrder/Ship");
-			Assert.Equal(before - v[2], Held(v));
+			Assert.Equal(before - need, Held(v));
 			Assert.Null(Game.Maybe("Xe"));
 			Assert.True(card.isChuyen);
 			g.Do("wait 2.5", "tap XeVe");
