@@ -39,8 +39,8 @@ namespace UnityEngine
 		class Timed { public float at; public Action act; public Object owner; }
 
 		/// <summary>While a scene is being built, Awake waits, as Unity deserializes a whole scene first.</summary>
-		public static void BeginLoad() { loading++; }
-		public static void EndLoad()
+		static void BeginLoad() { loading++; }
+		static void EndLoad()
 		{
 			loading--;
 			if (loading == 0)
