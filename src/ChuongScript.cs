@@ -184,6 +184,8 @@ public class ChuongScript : MonoBehaviour
         else
         {
         }
+        MainCameraScript.isAddNew = false;
+        isAddNew = false;
     }
     /// <summary>
     /// Flips the item horizontally by mirroring scale.x between 1 and -1. This only happens while

@@ -388,6 +388,7 @@ public class DonHangScript : MonoBehaviour {
 	}
 
 	public void setValue(int sl){
+		coin = 0;
 		RandomType (sl);
 		value1 = RandomValue1 (type[0]);
 		value2 = RandomValue1 (type[1]);

@@ -39,10 +39,11 @@ public class ListCayLNScript : MonoBehaviour {
 		foreach(GameObject d in ListMay){
 			s=s+d.GetComponent<CayLauNamScript>().GetData()+"@";
 		}
-		// An empty list leaves the old saved value as it is.
+		// An empty list is written as "", so a cleared last tree does not come back.
 		if(s!=string.Empty && s!=null){
 			PlayerPrefs.SetString("ListCayLN",s.Substring(0,s.Length-1));
 		}
+		else PlayerPrefs.SetString("ListCayLN",s);
 	}
 	// Update is called once per frame
 	void Update () {

@@ -8,7 +8,7 @@ public class SoundScript : MonoBehaviour {
     public Sprite On, Off;
     // Use this for initialization
     void Start() {
-
+        gameObject.GetComponent<UI2DSprite>().sprite2D = FarmAudios.OnSound ? On : Off;
     }
 
     // Update is called once per frame

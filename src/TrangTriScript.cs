@@ -51,9 +51,10 @@ public class TrangTriScript : MonoBehaviour {
 			t+=item.GetComponent<ItemTrangTriScript>().ID+"#"+item.transform.position.x+":"+item.transform.position.y+":"+item.transform.position.z+"#"+
 				item.transform.localScale.x+"@";
 		}
-		// With no decorations nothing is written, so an earlier saved list stays in place.
+		// With no decorations an empty list is written, so a sold last decoration stays sold.
 		if(t!=string.Empty&&t!=null)
 			PlayerPrefs.SetString ("ListTrangTri", t.Substring (0,t.Length-1));
+		else PlayerPrefs.SetString ("ListTrangTri", t);
 	}
 	// Update is called once per frame
 	void Update () {

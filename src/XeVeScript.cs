@@ -91,8 +91,8 @@ public class XeVeScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Tapping pays out only when parked; the amounts are cleared either way, so a second tap gives
-    /// nothing.
+    /// Tapping pays out only when parked; the amounts are cleared after the payout, so a second tap
+    /// gives nothing.
     /// </summary>
     void OnMouseDown()
     {
@@ -105,9 +105,9 @@ public class XeVeScript : MonoBehaviour {
             MainCameraScript.Instance.COIN += Coin;
             barScript.mBar.updateValue();
             setBg();
+            Star = 0;
+            Coin = 0;
         }
-        Star = 0;
-        Coin = 0;
 
 
     }

@@ -128,6 +128,12 @@ namespace Farm.Tests
 			g.Do("wait 0.1", "tap Tree0");
 			Assert.True(tree.isDie);
 			Assert.True(Game.Obj("BoardTH/Tool").activeInHierarchy);
+			MC.SaveData();
+			Kho.VatPhams[6] = 1;
+			g.Do("tap BoardTH/Tool", "wait 0.1");
+			MC.SaveData();
+			g.Restart();
+			Assert.Empty(ListCayLNScript.ListMay);
 		}
 
 		[Fact]

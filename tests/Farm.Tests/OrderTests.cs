@@ -27,16 +27,19 @@ namespace Farm.Tests
 			int need = 0;
 			foreach (int[] w in new[] { card.value1, card.value2, card.value3, card.value4, card.value5, card.value6 })
 				if (w[0] == v[0] && w[1] == v[1]) need += w[2];
+			card.coin = 100000;
 			int before = Held(v), coin = MC.COIN, star = MC.STAR, pay = card.coin, stars = card.star;
 			g.Do("tap BoardOrder/Ship");
 			Assert.Equal(before - need, Held(v));
 			Assert.Null(Game.Maybe("Xe"));
 			Assert.True(card.isChuyen);
-			g.Do("wait 2.5", "tap XeVe");
+			g.Do("tap XeVe", "wait 2.5", "tap XeVe");
 			Assert.Equal(coin + pay, MC.COIN);
 			Assert.Equal(star + stars, MC.STAR);
 			Assert.NotNull(Game.Maybe("Xe"));
 			Assert.Equal(coin + pay + "", Game.Text("Bar/Coin"));
+			g.Do("tap Xe");
+			Assert.InRange(card.coin, 1, pay - 1);
 		}
 
 		[Fact]

@@ -132,10 +132,11 @@ namespace Farm.Tests
 			Game g = Game.Returning().Do("tap BtnSetting", "tap Settings/Sound");
 			Assert.False(FarmAudios.OnSound);
 			Assert.Contains("Sound: stop farm music", g.Log);
-			g = g.Restart();
+			g = g.Restart().Do("tap BtnSetting");
 			Assert.False(FarmAudios.OnSound);
 			Assert.False(FarmAudios.OnMusic);
 			Assert.DoesNotContain("Sound: play farm music (loop)", g.Log);
+			Assert.Equal("sound off", Game.Obj("Settings/Sound").GetComponent<UI2DSprite>().sprite2D.name);
 		}
 
 		[Fact]
