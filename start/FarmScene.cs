@@ -37,6 +37,9 @@ namespace FarmStart
 			GameObject[] decorations = new GameObject[18];
 			for (int i = 0; i < 18; i++) decorations[i] = Decoration(i);
 
+			// The Android plugin's script runs first in the Android build (script execution order).
+			Obj("AndroidPlugin").AddComponent<UnityAndroidPlugin>();
+
 			// Camera and the ground that catches taps and drags on empty land.
 			GameObject cam = Obj("Main Camera", null, 0, 0, "MainCamera");
 			cam.transform.position = new Vector3(0, 0, -10);
@@ -76,8 +79,6 @@ namespace FarmStart
 			});
 			data.AddComponent<ListCropScript>().Crops = crops;
 			data.AddComponent<AdsController>();
-			GameObject plugin = Obj("AndroidPlugin");
-			plugin.AddComponent<UnityAndroidPlugin>();
 			GameObject audio = Obj("Audio");
 			AudioSource music = audio.AddComponent<AudioSource>();
 			music.clip = new AudioClip("farm music") { length = 60f };
@@ -318,7 +319,11 @@ namespace FarmStart
 			if (k == 3 || k == 4) Anim(m); else Anim(image);
 			int outputs = k == 0 ? 6 : (k == 5 ? 2 : 3);
 			GameObject[] items = new GameObject[6];
-			for (int i = 0; i < outputs; i++) items[i] = Spr("Ready" + (i + 1), m.transform, -0.6f + 0.4f * i, 0.8f, "ready " + i);
+			for (int i = 0; i < outputs; i++)
+			{
+				items[i] = Spr("Ready" + (i + 1), m.transform, -0.6f + 0.4f * i, 0.8f, "ready " + i);
+				items[i].SetActive(false);
+			}
 			int[] wait = { -1, -2, -2 };
 			switch (k)
 			{
@@ -446,11 +451,11 @@ namespace FarmStart
 		static void BoardTH()
 		{
 			GameObject b = Obj("BoardTH");
-			GameObject i1 = BoardItem("Item1", b.transform, 0, 0.6f, "hand");
-			GameObject basket = BoardItem("Basket", b.transform, 0, 0.6f, "basket");
+			GameObject i1 = BoardItem("Item1", b.transform, 0.4f, 0.2f, "hand");
+			GameObject basket = BoardItem("Basket", b.transform, 0.4f, 0.2f, "basket");
 			basket.GetComponent<VatPhamScript>().strTag = "gio";
-			GameObject tool = BoardItem("Tool", b.transform, 0, 0.6f, null);
-			GameObject can = BoardItem("WaterCan", b.transform, 0, 0.6f, "water can");
+			GameObject tool = BoardItem("Tool", b.transform, 0.4f, 0.2f, null);
+			GameObject can = BoardItem("WaterCan", b.transform, 0.4f, 0.2f, "water can");
 			GameObject drops = Spr("Drops", can.transform, 0, -0.3f, "water drops");
 			drops.SetActive(false);
 			VatPhamScript water = can.GetComponent<VatPhamScript>();

@@ -49,6 +49,7 @@ namespace FarmStart
 			water.AddComponent<BuyWaterScript>();
 			GameObject arr = Ui("ArrShop", shop.transform, 0, 2.6f, "arrow");
 			arr.AddComponent<ArrShopScript>();
+			arr.SetActive(false);
 			Ui("Tab1", shop.transform, -6, 3.4f, "tab pens").AddComponent<Shop1Script>();
 			Ui("Tab2", shop.transform, -4.5f, 3.4f, "tab animals").AddComponent<Shop2Script>();
 			Ui("Tab3", shop.transform, -3, 3.4f, "tab machines").AddComponent<Shop3Script>().arr = arr;
@@ -197,6 +198,7 @@ namespace FarmStart
 				w.btnPrize = Ui("BtnPrize", t, 0, -2.5f, "take prize");
 				w.Star = Ui("Prize", t, 0, 2.5f, "prize");
 				w.Image = Ui("PrizeImage", w.Star.transform, 0, 0, null);
+				w.Star.SetActive(false);
 				w.btnClose = Ui("Close", t, 3, 3, "close");
 				w.stop1 = Art("stop"); w.stop2 = Art("stop pressed");
 				w.star = Art("star"); w.kc = Art("gem"); w.coin = Art("coin");

@@ -20,11 +20,12 @@ namespace FarmStart
 		}
 	}
 
-	/// <summary>Values a designer sets in the scene and prefabs; seconds to minutes, so play here is short.</summary>
+	/// <summary>Values a designer sets in the scene and prefabs. The game states no crop times, so these are short;
+	/// trees grow in the hours their shop tiles show (ImageItemShopScript.TimeTreeStr).</summary>
 	static class Designer
 	{
 		public static readonly double[] CropSeconds = { 20, 30, 40, 50, 60, 80, 100, 120, 150 };
-		public static readonly int[] TreeSeconds = { 60, 80, 100, 120, 150 };
+		public static readonly int[] TreeSeconds = { 15 * 3600, 21 * 3600, 36 * 3600, 48 * 3600, 72 * 3600 };
 		public const int TreeHarvests = 3;
 		public static readonly int[] PenCapacity = { 3, 3, 3, 5, 5, 5 };
 		public const int StartingChickens = 2;

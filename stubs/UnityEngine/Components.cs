@@ -92,6 +92,7 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		readonly Dictionary<string, int> changes = new Dictionary<string, int>();
 		List<(string param, object value, float delay, Action<GameObject> act)> events = new List<(string, object, float, Action<GameObject>)>();
 
 		public bool GetBool(string name) { object v; return values.TryGetValue(name, out v) && v is bool && (bool)v; }
@@ -120,16 +121,20 @@ namespace UnityEngine
 			object old;
 			bool changed = !values.TryGetValue(name, out old) || !old.Equals(value);
 			values[name] = value;
-			if (changed) Fire(name, value);
+			if (changed) { changes[name] = Changes(name) + 1; Fire(name, value); }
 		}
 
+		int Changes(string name) { int n; changes.TryGetValue(name ?? "", out n); return n; }
+
+		/// <summary>An event a parameter value started is dropped once that parameter changes again: the state was left.</summary>
 		void Fire(string name, object value)
 		{
+			int n = Changes(name);
 			foreach (var e in events)
 				if (e.param == name && Equals(e.value, value))
 				{
 					Action<GameObject> act = e.act;
-					Engine.After(this, e.delay, () => { if (gameObject.activeInHierarchy) act(gameObject); });
+					Engine.After(this, e.delay, () => { if (gameObject.activeInHierarchy && Changes(name) == n) act(gameObject); });
 				}
 		}
 	}

@@ -19,6 +19,15 @@ namespace Farm.Tests
 		}
 
 		[Fact]
+		public void TheBasketAtRestHarvestsOnlyThePlotItWasOpenedFor()
+		{
+			Game.Returning().Do("tap Soil2", "tap BoardTH/Basket");
+			Assert.False(Plot("Soil2").isPlant);
+			Assert.True(Plot("Soil1").isPlant);
+			Assert.Equal(2, Kho.ThuHoachs[0]);
+		}
+
+		[Fact]
 		public void TutorialPlantingUsesASeedAndGivesTwoOfCropOne()
 		{
 			new Game().Do("tap Soil1", "drag BoardTH/Basket to Soil1", "tap Soil1", "drag BoardSX/Item1 to Soil1");
@@ -118,6 +127,8 @@ namespace Farm.Tests
 			Assert.Equal(2000 - 160, MC.COIN);
 			CayLauNamScript tree = Game.Obj("Tree0").GetComponent<CayLauNamScript>();
 			Assert.Contains(tree.gameObject, ListCayLNScript.ListMay);
+			g.Do("wait 0.1", "tap Tree0");
+			Assert.Matches("^(15:00:00|14:59:5[0-9])$", Game.Text("Timer"));
 			for (int i = 0; i < tree.numTH; i++)
 			{
 				tree.TimePlant -= tree.time;

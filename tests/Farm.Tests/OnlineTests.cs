@@ -100,6 +100,8 @@ namespace Farm.Tests
 		{
 			Environment.SetEnvironmentVariable("UNITY_PLATFORM", "Android");
 			Game g = Game.Returning().Do("tap ButtonShare", "tap ButtonRate");
+			Assert.Empty(g.Exceptions);
+			Assert.Contains("Android: com.alrinex.androidunity.MainActivity.ShowBannerAds()", g.Log);
 			Assert.Contains("Android: com.alrinex.androidunity.MainActivity.ShareText()", g.Log);
 			Assert.Contains("Android: com.alrinex.androidunity.MainActivity.RateApp()", g.Log);
 			for (int i = 0; i < 6; i++) g.Do("send AlrinexPlugin AdsClick");

@@ -51,6 +51,10 @@ namespace Farm.Tests
 			Assert.All(Kho.ThuHoachs, n => Assert.Equal(0, n));
 			g.Do("wait 0.5");
 			Assert.Null(Game.Maybe("BoardOrder"));
+			g.Do("tap BangTin", "tap BoardOrder/Close", "tap BangTin", "wait 0.5");
+			Assert.NotNull(Game.Maybe("BoardOrder"));
+			g.Do("tap BoardOrder/Close", "wait 0.5", "tap Soil1");
+			Assert.True(Game.Obj("BoardTH").activeInHierarchy);
 		}
 
 		[Fact]
