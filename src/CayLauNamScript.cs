@@ -39,7 +39,7 @@ public class CayLauNamScript : MonoBehaviour
 	{
 		// A tree restored by setData keeps its saved TimePlant; a new tree starts growing now.
 		if (TimePlant == 0)
-		TimePlant = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds ;
+			TimePlant = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds ;
 	}
 
 	void Update ()

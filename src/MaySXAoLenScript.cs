@@ -81,7 +81,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 			Bottom.GetComponent<ChuongScript> ().isAddNew = false;
 			string[] d = t.Split ('#');
 			idRun = int.Parse (d [0]);
-			// The animator is fetched again because SetData can run before Start has cached it.
 			if (idRun >= 0) {
 				mAni = image.transform.GetComponent<Animator> ();
 				mAni.SetBool ("isRun", true);

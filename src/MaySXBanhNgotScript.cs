@@ -86,8 +86,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (idRun >= 0)
 			{
 				mAni = base.transform.GetComponent<Animator>();
-				// The Animator is fetched again because SetData can run before Start has cached
-				// it.
 				mAni.SetBool("isRun", true);
 			}
 			string[] array2 = array[1].Split(':');

@@ -119,12 +119,12 @@ namespace FarmStart
 			Vector2 mid = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
 			Vector2 half = new Vector2(100 + Math.Max(d, 0) / 2f, 0), step = new Vector2(d / 2f, 0);
 			Input.SetTouches(
-				new Touch { fingerId = 0, position = mid - half, deltaPosition = -step, phase = TouchPhase.Began },
-				new Touch { fingerId = 1, position = mid + half, deltaPosition = step, phase = TouchPhase.Began });
+				new Touch { position = mid - half, deltaPosition = -step, phase = TouchPhase.Began },
+				new Touch { position = mid + half, deltaPosition = step, phase = TouchPhase.Began });
 			Frame();
 			Input.SetTouches(
-				new Touch { fingerId = 0, position = mid - half, phase = TouchPhase.Ended },
-				new Touch { fingerId = 1, position = mid + half, phase = TouchPhase.Ended });
+				new Touch { position = mid - half, phase = TouchPhase.Ended },
+				new Touch { position = mid + half, phase = TouchPhase.Ended });
 			Frame();
 			Input.SetTouches();
 		}

@@ -1,5 +1,5 @@
-// Stand-in for the game's web server, on 127.0.0.1 only: it stores the scores that are posted,
-// lists them best first as the XML the game reads, serves the more-games feed from games.txt, and
+// Stand-in for the game's web server, on 127.0.0.1 only: it keeps the scores that are posted in memory,
+// lists the best ten as the XML the game reads, serves the more-games feed from games.txt, and
 // serves every image as a blank PNG.
 using System;
 using System.Collections.Generic;
@@ -9,7 +9,6 @@ using System.Linq;
 using System.Net;
 using System.Security;
 using System.Text;
-using System.Text.Json;
 using System.Threading;
 
 namespace GameServer
@@ -18,19 +17,14 @@ namespace GameServer
 	{
 		const int PageSize = 10;
 		readonly HttpListener listener = new HttpListener();
-		readonly string scoresFile;
-		readonly Dictionary<string, Dictionary<string, int>> scores;
+		readonly Dictionary<string, Dictionary<string, int>> scores = new Dictionary<string, Dictionary<string, int>>();
 		readonly List<string[]> games = new List<string[]>();
 		readonly int port;
 
-		/// <summary>Listens on http://127.0.0.1:port/; scores are kept in scoresFile when one is given.</summary>
-		public Server(int port, string scoresFile = null)
+		/// <summary>Listens on http://127.0.0.1:port/.</summary>
+		public Server(int port)
 		{
 			this.port = port;
-			this.scoresFile = scoresFile;
-			scores = scoresFile != null && File.Exists(scoresFile)
-				? JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, int>>>(File.ReadAllText(scoresFile))
-				: new Dictionary<string, Dictionary<string, int>>();
 			foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "games.txt")))
 				if (line.Trim() != "" && !line.StartsWith("#")) games.Add(line.Split('|'));
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -58,7 +52,7 @@ namespace GameServer
 			var q = c.Request.QueryString;
 			Console.WriteLine(c.Request.HttpMethod + " " + c.Request.Url.PathAndQuery);
 			if (path == "/sc/score.jsp" && c.Request.HttpMethod == "POST") Submit(c, q["game_id"], q["name"], q["score"]);
-			else if (path == "/sc/GetDC") Reply(c, 200, "text/xml", Encoding.UTF8.GetBytes(List(q["game_id"], q["page"])));
+			else if (path == "/sc/GetDC") Reply(c, 200, "text/xml", Encoding.UTF8.GetBytes(List(q["game_id"])));
 			else if (path == "/tvs/ads") Reply(c, 200, "text/xml", Encoding.UTF8.GetBytes(Feed(q["prf"])));
 			else if (path.EndsWith(".png") || path.EndsWith(".jpg")) Reply(c, 200, "image/png", BlankPng(64, 64));
 			else Reply(c, 404, "text/plain", Encoding.UTF8.GetBytes("not found"));
@@ -78,24 +72,21 @@ namespace GameServer
 				if (!scores.TryGetValue(game, out board)) scores[game] = board = new Dictionary<string, int>();
 				int old;
 				if (!board.TryGetValue(name, out old) || value > old) board[name] = value;
-				if (scoresFile != null) File.WriteAllText(scoresFile, JsonSerializer.Serialize(scores));
 			}
 			Reply(c, 200, "text/plain", Encoding.UTF8.GetBytes("ok"));
 		}
 
-		/// <summary>Rows are the children of the last node; in each row child 1 is the name and child 2 the score.</summary>
-		string List(string game, string page)
+		/// <summary>The first page, the best ten: rows are the children of the last node; in each row child 1 is the name and child 2 the score.</summary>
+		string List(string game)
 		{
-			int p;
-			if (!int.TryParse(page, out p) || p < 1) p = 1;
 			StringBuilder sb = new StringBuilder("<?xml version=\"1.0\" encoding=\"UTF-8\"?><scores>");
 			lock (scores)
 			{
 				Dictionary<string, int> board;
 				if (game != null && scores.TryGetValue(game, out board))
 				{
-					int rank = (p - 1) * PageSize;
-					foreach (var e in board.OrderByDescending(e => e.Value).ThenBy(e => e.Key, StringComparer.Ordinal).Skip(rank).Take(PageSize))
+					int rank = 0;
+					foreach (var e in board.OrderByDescending(e => e.Value).ThenBy(e => e.Key, StringComparer.Ordinal).Take(PageSize))
 						sb.Append("<row><rank>").Append(++rank).Append("</rank><name>").Append(SecurityElement.Escape(e.Key))
 							.Append("</name><score>").Append(e.Value).Append("</score></row>");
 				}

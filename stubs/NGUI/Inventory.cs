@@ -18,12 +18,11 @@ public class InvGameItem
 {
 	public enum Quality { Broken, Cracked, Worn, Plain, Sound, Fine, Keen, Bright, Rare, Noble, Famed, Mythic }
 
-	public readonly int id;
 	public readonly InvBaseItem baseItem;
 	public Quality quality = Quality.Sound;
 	public int itemLevel = 1;
 
-	public InvGameItem(int id, InvBaseItem bi) { this.id = id; baseItem = bi; }
+	public InvGameItem(int id, InvBaseItem bi) { baseItem = bi; }
 
 	public override string ToString() { return quality + " " + baseItem.name + " (level " + itemLevel + ")"; }
 }
@@ -53,8 +52,6 @@ public class InvDatabase : MonoBehaviour
 public class InvEquipment : MonoBehaviour
 {
 	readonly List<InvGameItem> equipped = new List<InvGameItem>();
-
-	public List<InvGameItem> equippedItems { get { return equipped; } }
 
 	/// <summary>Puts the item in its slot and returns the one it replaced, or null.</summary>
 	public InvGameItem Equip(InvGameItem item)

@@ -27,7 +27,7 @@ public class UIGrid : MonoBehaviour
 		return list;
 	}
 
-	public virtual void Reposition()
+	public void Reposition()
 	{
 		List<Transform> list = GetChildList();
 		for (int i = 0; i < list.Count; i++)
@@ -69,7 +69,6 @@ public class TweenPosition : MonoBehaviour
 		tw.duration = duration;
 		tw.startTime = Time.time;
 		tw.enabled = true;
-		if (duration <= 0f) { go.transform.localPosition = pos; tw.enabled = false; }
 		return tw;
 	}
 

@@ -51,7 +51,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public string sortingLayerName = "Default";
 		public int sortingOrder;
 	}
@@ -64,19 +63,18 @@ namespace UnityEngine
 	/// <summary>Blank placeholder art with a name.</summary>
 	public class Sprite : Object
 	{
-		public Texture2D texture;
 		public Sprite(string name) { this.name = name; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite(texture == null ? "sprite" : texture.name) { texture = texture };
+			return new Sprite(texture == null ? "sprite" : texture.name);
 		}
 	}
 
 	public class Texture : Object
 	{
 		internal int w, h;
-		public virtual int width { get { return w; } }
-		public virtual int height { get { return h; } }
+		public int width { get { return w; } }
+		public int height { get { return h; } }
 	}
 
 	public class Texture2D : Texture

@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		/// <summary>Builds a scene by name; the start registers it. Returns false for an unknown name.</summary>
 		public static Func<string, bool> SceneLoader;
-		public static string SceneName { get; private set; }
 		/// <summary>Every live object, in the order they were made.</summary>
 		public static IEnumerable<GameObject> All
 		{
@@ -56,7 +55,6 @@ namespace UnityEngine
 			routines.RemoveAll(r => !r.owner);
 			timed.RemoveAll(t => t.owner != null && !t.owner);
 			touching.Clear();
-			SceneName = name;
 			BeginLoad();
 			try { return SceneLoader != null && SceneLoader(name); }
 			finally { EndLoad(); }
@@ -219,14 +217,14 @@ namespace UnityEngine
 			return dst;
 		}
 
-		/// <summary>Copies what Unity serializes: public and [SerializeField] instance fields, not [NonSerialized].</summary>
+		/// <summary>Copies what Unity serializes of the game's scripts: public instance fields, not [NonSerialized].</summary>
 		static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
 		{
 			for (Type t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0 || (t == typeof(Behaviour) && f.Name != "enabled")) continue;
-					if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) && t.Assembly != typeof(Engine).Assembly) continue;
+					if (!f.IsPublic && t.Assembly != typeof(Engine).Assembly) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 		}
@@ -352,12 +350,11 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, Space }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape, Space }
+	public enum TouchPhase { Began, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor, WP8Player }
+	public enum RuntimePlatform { WindowsPlayer, IPhonePlayer, Android, WP8Player }
 
 	public static class Application
 	{
@@ -129,7 +129,7 @@ namespace UnityEngine
 		public string error { get { return done ? err : null; } }
 		public string text { get { return done && bytes != null ? Encoding.UTF8.GetString(bytes) : ""; } }
 
-		/// <summary>The size read from the PNG or JPEG that arrived; 8x8 for anything else, as Unity gives.</summary>
+		/// <summary>The size read from the PNG that arrived; 8x8 for anything else, as Unity gives.</summary>
 		public Texture2D texture
 		{
 			get
@@ -140,21 +140,6 @@ namespace UnityEngine
 				{
 					w = (b[16] << 24) | (b[17] << 16) | (b[18] << 8) | b[19];
 					h = (b[20] << 24) | (b[21] << 16) | (b[22] << 8) | b[23];
-				}
-				else if (b != null && b.Length > 4 && b[0] == 0xFF && b[1] == 0xD8)
-				{
-					for (int i = 2; i + 8 < b.Length;)
-					{
-						if (b[i] != 0xFF) { i++; continue; }
-						int m = b[i + 1];
-						if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC)
-						{
-							h = (b[i + 5] << 8) | b[i + 6];
-							w = (b[i + 7] << 8) | b[i + 8];
-							break;
-						}
-						i += 2 + ((b[i + 2] << 8) | b[i + 3]);
-					}
 				}
 				return new Texture2D(w, h) { name = "download" };
 			}

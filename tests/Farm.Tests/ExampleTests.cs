@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class ExampleTests
+	public class ExampleTests : FarmTest
 	{
 		[Fact]
 		public void SpaceMarksAndHidesRunsOfThreeOrMoreThenShowsThemAgain()
@@ -33,9 +33,8 @@ namespace Farm.Tests
 		{
 			Game g = new Game(Scenes.Examples);
 			GameObject hero = Game.Obj("Hero");
-			List<InvGameItem> worn = hero.GetComponent<InvEquipment>().equippedItems;
-			Assert.Equal(new[] { "Sword", "Helmet" }, worn.ConvertAll(w => w.baseItem.name));
-			Assert.All(worn, w => Assert.InRange(w.itemLevel, w.baseItem.minItemLevel, w.baseItem.maxItemLevel));
+			Assert.Contains(g.Log, l => l.StartsWith("Equipped ") && l.Contains(" Sword (level "));
+			Assert.Contains(g.Log, l => l.StartsWith("Equipped ") && l.Contains(" Helmet (level "));
 			Assert.Contains("Warning: Can't resolve the item ID of 9", g.Log);
 			Assert.Null(hero.GetComponent<EquipItems>());
 		}

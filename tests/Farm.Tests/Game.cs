@@ -11,12 +11,14 @@ namespace Farm.Tests
 	sealed class Game
 	{
 		public readonly string Prefs;
+		/// <summary>The PlayerPrefs files the tests made; each test deletes its own.</summary>
+		internal static readonly List<string> Made = new List<string>();
 		public readonly List<string> Log = new List<string>();
 		public Player Player;
 
 		public Game(string scene = Scenes.Farm, string prefs = null)
 		{
-			Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid().ToString("N") + ".json");
+			Prefs = prefs ?? NewPrefs();
 			Debug.Output = Log.Add;
 			Player = Boot.NewGame(scene, Prefs);
 		}
@@ -24,10 +26,17 @@ namespace Farm.Tests
 		/// <summary>A returning player: the tutorial was finished before.</summary>
 		public static Game Returning()
 		{
-			string prefs = Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid().ToString("N") + ".json");
+			string prefs = NewPrefs();
 			PlayerPrefs.UseFile(prefs);
 			PlayerPrefs.SetInt("First", 1);
 			return new Game(Scenes.Farm, prefs);
+		}
+
+		static string NewPrefs()
+		{
+			string prefs = Path.Combine(Path.GetTempPath(), "farm-test-" + Guid.NewGuid().ToString("N") + ".json");
+			Made.Add(prefs);
+			return prefs;
 		}
 
 		/// <summary>A new start of the program on the same PlayerPrefs file.</summary>
@@ -62,9 +71,15 @@ namespace Farm.Tests
 	}
 
 	/// <summary>The game's warehouse and main values, as the tests read them.</summary>
-	public abstract class FarmTest
+	public abstract class FarmTest : IDisposable
 	{
 		protected static KhoScript Kho { get { return KhoScript.mKho; } }
 		protected static MainCameraScript MC { get { return MainCameraScript.Instance; } }
+
+		public virtual void Dispose()
+		{
+			foreach (string f in Game.Made) File.Delete(f);
+			Game.Made.Clear();
+		}
 	}
 }

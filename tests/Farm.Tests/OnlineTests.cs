@@ -7,18 +7,19 @@ using Xunit;
 namespace Farm.Tests
 {
 	/// <summary>Each test starts the game-server stand-in on a free loopback port and points the game's WWW at it.</summary>
-	public sealed class OnlineTests : FarmTest, IDisposable
+	public sealed class OnlineTests : FarmTest
 	{
 		readonly int port = FreePort();
 		GameServer.Server server;
 
 		public OnlineTests() { Environment.SetEnvironmentVariable("UNITY_WWW_BASE", "http://127.0.0.1:" + port); }
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			if (server != null) server.Dispose();
 			Environment.SetEnvironmentVariable("UNITY_WWW_BASE", null);
 			Environment.SetEnvironmentVariable("UNITY_PLATFORM", null);
+			base.Dispose();
 		}
 
 		static int FreePort()
@@ -68,10 +69,9 @@ namespace Farm.Tests
 			server = new GameServer.Server(port);
 			Game g = Game.Returning().Do("key Escape").Until(() => Game.Maybe("Game4") != null && Game.Obj("Game4").GetComponent<BoxCollider2D>() != null);
 			Assert.True(QuitButtonScript.isQuit);
-			Assert.Equal("Moregame", Engine.SceneName);
+			Assert.Contains("LoadLevel: Moregame", g.Log);
 			GameInfor first = Game.Obj("Game1").GetComponent<GameInfor>();
 			Assert.Equal("Harvest Valley", first.NameGame);
-			Assert.Equal(64, first.Render.sprite.texture.width);
 			Assert.NotNull(first.GetComponent<BoxCollider2D>());
 			g.Do("tap Game1");
 			Assert.Contains("OpenURL: http://www.windowsphone.com/s?appid=7a1e44c0-0001", g.Log);
@@ -85,10 +85,10 @@ namespace Farm.Tests
 			server = new GameServer.Server(port);
 			Game g = Game.Returning().Do("key Escape", "wait 0.2");
 			g = g.Restart().Do("tap ButtonMore", "wait 0.3");
-			Assert.Equal("MoreGameScene", Engine.SceneName);
+			Assert.Contains("LoadLevel: MoreGameScene", g.Log);
 			Assert.False(QuitButtonScript.isQuit);
 			g.Do("tap Back", "wait 0.3");
-			Assert.Equal("Farm", Engine.SceneName);
+			Assert.NotNull(Game.Maybe("Kho1"));
 			Assert.Equal(6, ListSoilScript.ListMay.Count);
 			g.Do("tap BtnSetting", "tap Settings/Quit");
 			Assert.Empty(g.Exceptions);

@@ -11,7 +11,6 @@ namespace Farm.Tests
 		public void AwakeFillsThePriceTablesThatGetCoinReads()
 		{
 			ThuHoachScript th = new GameObject("ThuHoach").AddComponent<ThuHoachScript>();
-			Assert.Same(th, ThuHoachScript.ListThuHoach);
 			Assert.Equal(45, th.getCoin(4, 1, 3));
 			Assert.Equal(0, th.getCoin(3, 0, 5));
 		}

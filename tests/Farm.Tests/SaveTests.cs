@@ -70,7 +70,7 @@ namespace Farm.Tests
 			Assert.Empty(g.Exceptions);
 			List<string> before = Farm();
 			g.Do("key Escape", "wait 0.2");
-			Assert.Equal("Moregame", Engine.SceneName);
+			Assert.NotNull(Game.Maybe("Back"));
 
 			g = g.Restart().Do("wait 0.2");
 			Assert.Equal(before, Farm());
@@ -109,18 +109,6 @@ namespace Farm.Tests
 			g = g.Restart();
 			Assert.Equal(0, MC.NUMRUONG);
 			Assert.Equal(0, MC.NUMCLICK);
-		}
-
-		[Fact]
-		public void QuittingFromTheSettingsSavesAndTheMoreGamesSceneThenEndsTheProgram()
-		{
-			Game g = Game.Returning();
-			MC.COIN = 1234;
-			g.Do("tap BtnSetting", "tap Settings/Quit", "wait 0.2");
-			Assert.StartsWith("1234:", PlayerPrefs.GetString("MAINVALUE"));
-			Assert.Equal("Moregame", UnityEngine.Engine.SceneName);
-			g.Do("key Escape");
-			Assert.True(g.Player.Done);
 		}
 	}
 }

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Farm.Tests
 {
-	public class StartTests
+	public class StartTests : FarmTest
 	{
 		[Fact]
 		public void ANewGameLoadsWithTheStartingBarAndTheTutorialOn()

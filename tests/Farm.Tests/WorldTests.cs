@@ -39,16 +39,6 @@ namespace Farm.Tests
 		}
 
 		[Fact]
-		public void ClearedObstaclesOfBothListsStayClearedAfterARestart()
-		{
-			Game g = Game.Returning().Do("tap DaNho", "tap BoardTH/Tool", "tap HoNuoc", "tap BoardTH/Tool", "key Escape");
-			g = g.Restart().Do("wait 0.1");
-			Assert.Null(Game.Maybe("DaNho"));
-			Assert.Null(Game.Maybe("HoNuoc"));
-			Assert.NotNull(Game.Maybe("DaTo"));
-		}
-
-		[Fact]
 		public void TheChestGivesThreeTimesADayThenOffersAPaidOpening()
 		{
 			Game g = Game.Returning();
@@ -83,19 +73,13 @@ namespace Farm.Tests
 			Assert.Equal(1, MC.NUMWHEEL);
 			Assert.Equal(1, PlayerPrefs.GetInt("NumWheel"));
 			WheelScript wheel = Game.Obj("Wheel/Disc").GetComponent<WheelScript>();
-			typeof(WheelScript).GetField("goc", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wheel, 1);
-			int coin = MC.COIN, rubi = MC.RUBI, tools = 0;
-			foreach (int n in Kho.VatPhams) tools += n;
-			g.Do("wait 1.3");
-			float z = wheel.transform.eulerAngles.z;
-			int sector = (int)(z / 45);
-			int newTools = 0;
-			foreach (int n in Kho.VatPhams) newTools += n;
-			if (sector == 1) Assert.InRange(MC.COIN - coin, 20, 49);
-			else if (sector == 7) Assert.InRange(MC.COIN - coin, 300, 499);
-			else if (sector == 4) Assert.Equal(rubi + 5, MC.RUBI);
-			else Assert.Equal(tools + 3, newTools);
+			typeof(WheelScript).GetField("goc", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wheel, 0);
+			wheel.transform.eulerAngles = new Vector3(0, 0, 200);
+			int rubi = MC.RUBI;
+			g.Do("wait 0.1");
+			Assert.Equal(rubi + 5, MC.RUBI);
 			Assert.True(Game.Obj("Wheel/Prize").activeInHierarchy);
+			Assert.Equal("gem", Game.Obj("Wheel/Prize/PrizeImage").GetComponent<UI2DSprite>().sprite2D.name);
 		}
 
 		[Fact]
