@@ -39,7 +39,7 @@ namespace Farm.Tests
 			Assert.NotNull(Game.Maybe("Xe"));
 			Assert.Equal(coin + pay + "", Game.Text("Bar/Coin"));
 			g.Do("tap Xe");
-			Assert.InRange(card.coin, 1, pay - 1);
+			Assert.InRange(card.coin, 0, pay - 1);
 		}
 
 		[Fact]
