@@ -77,6 +77,7 @@ public class ItemMayScript : MonoBehaviour {
 	}
 
 	public void setEmpty(){
+		gameObject.transform.gameObject.SetActive(true);
 		image.SetActive(false);
         morong.SetActive(false);
         empty.SetActive(true);

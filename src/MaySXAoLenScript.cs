@@ -127,7 +127,8 @@ public class MaySXAoLenScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The countdown tCL is recomputed every frame; when idle the shared timer display is hidden.
+	/// The countdown tCL is recomputed every frame; when idle the shared timer display is hidden
+	/// if the board is open for this machine.
 	/// </summary>
 	void Update ()
 	{
@@ -144,7 +145,8 @@ public class MaySXAoLenScript : MonoBehaviour {
 			}
 		}  else {
 			tCL =0;
-			TimerScript.mTime.gameObject.SetActive (false);
+			if (BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
+				TimerScript.mTime.gameObject.SetActive (false);
 		}
 	}
 	
@@ -170,13 +172,13 @@ public class MaySXAoLenScript : MonoBehaviour {
 		// below.
 		thuhoach [idRun]++;
 		setThuHoach ();
-		// The queue shifts forward one place: slot 0 starts running with a fresh start time, slot
-		// 1 moves to 0, slot 2 to 1, and the last filled slot becomes open (-1), never locked
-		// (-2).
+		// The queue shifts forward one place: slot 0 starts running from the time the finished job
+		// was due (now, if it was finished early), slot 1 moves to 0, slot 2 to 1, and the last
+		// filled slot becomes open (-1), never locked (-2).
 		if (idWait [0] >= 0) {
 			// dann chay  id
+			timeBg = Math.Min (timeBg + timesx [idRun], (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
 			idRun = idWait [0];
-			timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 			if (idWait [1] >= 0) {
 				//dau tien lên thì dau thứ 2 lên 
 				idWait [0] = idWait [1];
@@ -197,7 +199,7 @@ public class MaySXAoLenScript : MonoBehaviour {
 			mAni.SetBool ("isRun", false);
 		}
 		//kiểm tra tab nằm ngoài
-		if (BoardSXScript.mBoardSXScript.type == 7) {
+		if (BoardSXScript.mBoardSXScript.type == 7 && BoardSXScript.mBoardSXScript.objMayMoc == gameObject) {
 			BoardSXScript.mBoardSXScript.SXQueue (idRun, idWait, 6);
 		}
 	}
@@ -286,9 +288,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				KhoScript.mKho.SPGiaSucs [4] -= 3;
 				MainCameraScript.Instance.SLK2 -= 3;
 				
-				// This resets the running job's start time as well, so enqueuing restarts the
-				// current countdown.
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				// The animation is started only when isFull is false and it is not already
 				// running.
 				if (isFull == false) {
@@ -310,7 +309,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				KhoScript.mKho.SPGiaSucs [4] -= 2;
 				MainCameraScript.Instance.SLK2 -= 2;
 				
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (isFull == false) {
 					if (isRun == false) {
 						mAni.SetBool ("isRun", true);
@@ -331,7 +329,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				KhoScript.mKho.SPGiaSucs [4] -= 1;
 				MainCameraScript.Instance.SLK2 -= 1;
 				
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (isFull == false) {
 					if (isRun == false) {
 						mAni.SetBool ("isRun", true);
@@ -359,7 +356,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				sub.GetComponent<SubScript> ().SubSPGiaSuc (4, 3, 0);
 				KhoScript.mKho.SPGiaSucs [4] -= 3;
 				MainCameraScript.Instance.SLK2 -= 3;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (isFull == false) {
 					if (isRun == false) {
 						mAni.SetBool ("isRun", true);
@@ -379,7 +375,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				KhoScript.mKho.SPGiaSucs [4] -= 2;
 				MainCameraScript.Instance.SLK2 -= 2;
 				
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (isFull == false) {
 					if (isRun == false) {
 						mAni.SetBool ("isRun", true);
@@ -400,7 +395,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				KhoScript.mKho.SPGiaSucs [4] -= 1;
 				MainCameraScript.Instance.SLK2 -= 1;
 				
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (isFull == false) {
 					if (isRun == false) {
 						mAni.SetBool ("isRun", true);
@@ -428,7 +422,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				sub.GetComponent<SubScript> ().SubSPGiaSuc (4, 3, 0);
 				KhoScript.mKho.SPGiaSucs [4] -= 3;
 				MainCameraScript.Instance.SLK2 -= 3;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (isFull == false) {
 					if (isRun == false) {
 						mAni.SetBool ("isRun", true);
@@ -448,7 +441,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				KhoScript.mKho.SPGiaSucs [4] -= 2;
 				MainCameraScript.Instance.SLK2 -= 2;
 				
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (isFull == false) {
 					if (isRun == false) {
 						mAni.SetBool ("isRun", true);
@@ -469,7 +461,6 @@ public class MaySXAoLenScript : MonoBehaviour {
 				KhoScript.mKho.SPGiaSucs [4] -= 1;
 				MainCameraScript.Instance.SLK2 -= 1;
 				
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (isFull == false) {
 					if (isRun == false) {
 						mAni.SetBool ("isRun", true);
@@ -585,8 +576,8 @@ public class MaySXAoLenScript : MonoBehaviour {
 						KhoScript.mKho.AoLens [i] += thuhoach [i];
 						MainCameraScript.Instance.SLK2 += thuhoach [i];
 						KhoScript.mKho.CheckK2 ();
-						AnimationThuHoachScript.mAniTH.setStar (transform.position, star [i]);
-						MainCameraScript.Instance.STAR += star [i];
+						AnimationThuHoachScript.mAniTH.setStar (transform.position, star [i] * thuhoach [i]);
+						MainCameraScript.Instance.STAR += star [i] * thuhoach [i];
 						barScript.mBar.updateValue ();
 						thuhoach [i] = 0;
 						setThuHoach ();

@@ -162,8 +162,7 @@ public class MaySXBanhMyScript : MonoBehaviour
         if (idRun >= 0)
         {
             // Only one batch completes per frame. If several queued batches expired while closed,
-            // each one restarts from the current time when promoted, instead of chaining from the
-            // previous finish time.
+            // each one is timed from the previous finish time when promoted, so they all complete.
             if ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg >= timesx[idRun])
             {
                 check();
@@ -181,8 +180,9 @@ public class MaySXBanhMyScript : MonoBehaviour
         else
         {
             tCL = 0;
-            // Hides the shared timer even if it currently belongs to a different machine.
-            TimerScript.mTime.transform.gameObject.SetActive(false);
+            // Hides the shared timer only while the board is open for this machine.
+            if (BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
+                TimerScript.mTime.transform.gameObject.SetActive(false);
         }
     }
 
@@ -216,7 +216,7 @@ public class MaySXBanhMyScript : MonoBehaviour
 
     /// <summary>
     /// Completes the running batch. It credits one unit of that recipe, then shifts the queue
-    /// forward by one. The first waiter becomes idRun with a fresh start time, and the vacated slot
+    /// forward by one. The first waiter becomes idRun, timed from when the batch was due, and the vacated slot
     /// becomes -1.
     /// </summary>
     public void check()
@@ -226,8 +226,8 @@ public class MaySXBanhMyScript : MonoBehaviour
         setThuHoach();
         if (idWait[0] >= 0)
         {
+            timeBg = Math.Min(timeBg + timesx[idRun], (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
             idRun = idWait[0];
-            timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
             if (idWait[1] >= 0)
             {
                 idWait[0] = idWait[1];
@@ -256,9 +256,8 @@ public class MaySXBanhMyScript : MonoBehaviour
             mAni.SetBool("isRun", false);
             mAniO.SetBool("isRun", false);
         }
-        // The board is refreshed only while it shows bread machines (type 2). It always reflects
-        // the machine it was last opened for, not necessarily this one.
-        if (BoardSXScript.mBoardSXScript.type == 2)
+        // The board is refreshed only while it shows this bread machine (type 2).
+        if (BoardSXScript.mBoardSXScript.type == 2 && BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
         {
             BoardSXScript.mBoardSXScript.SXQueue(idRun, idWait, 1);
         }
@@ -367,9 +366,6 @@ public class MaySXBanhMyScript : MonoBehaviour
                     sb.GetComponent<SubScript>().SubThuHoach(0, 3, 0);
                     KhoScript.mKho.ThuHoachs[0] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    // timeBg is reset even when queuing behind a running batch, which restarts the
-                    // current batch's timer.
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -396,7 +392,6 @@ public class MaySXBanhMyScript : MonoBehaviour
                     MainCameraScript.Instance.SLK1 -= 2;
                     KhoScript.mKho.SPGiaSucs[1] -= 1;
                     MainCameraScript.Instance.SLK2 -= 1;
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -423,10 +418,9 @@ public class MaySXBanhMyScript : MonoBehaviour
                     KhoScript.mKho.ThuHoachs[1] -= 2;
                     MainCameraScript.Instance.SLK1 -= 2;
                     KhoScript.mKho.SPGiaSucs[0] -= 2;
-                    MainCameraScript.Instance.SLK1 -= 4;
+                    MainCameraScript.Instance.SLK2 -= 4;
                     KhoScript.mKho.Duongs[1] -= 2;
 
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -457,7 +451,6 @@ public class MaySXBanhMyScript : MonoBehaviour
                     sb.GetComponent<SubScript>().SubThuHoach(0, 3, 0);
                     KhoScript.mKho.ThuHoachs[0] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -484,7 +477,6 @@ public class MaySXBanhMyScript : MonoBehaviour
                     MainCameraScript.Instance.SLK1 -= 2;
                     KhoScript.mKho.SPGiaSucs[1] -= 1;
                     MainCameraScript.Instance.SLK2 -= 1;
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -512,8 +504,7 @@ public class MaySXBanhMyScript : MonoBehaviour
                     MainCameraScript.Instance.SLK1 -= 2;
                     KhoScript.mKho.SPGiaSucs[0] -= 2;
                     KhoScript.mKho.Duongs[1] -= 2;
-                    MainCameraScript.Instance.SLK1 -= 4;
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
+                    MainCameraScript.Instance.SLK2 -= 4;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -544,7 +535,6 @@ public class MaySXBanhMyScript : MonoBehaviour
                     sb.GetComponent<SubScript>().SubThuHoach(0, 3, 0);
                     KhoScript.mKho.ThuHoachs[0] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -570,8 +560,7 @@ public class MaySXBanhMyScript : MonoBehaviour
                     KhoScript.mKho.ThuHoachs[1] -= 2;
                     MainCameraScript.Instance.SLK1 -= 2;
                     KhoScript.mKho.SPGiaSucs[1] -= 1;
-                    MainCameraScript.Instance.SLK1 -= 1;
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
+                    MainCameraScript.Instance.SLK2 -= 1;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -600,7 +589,6 @@ public class MaySXBanhMyScript : MonoBehaviour
                     KhoScript.mKho.SPGiaSucs[0] -= 2;
                     KhoScript.mKho.Duongs[1] -= 2;
                     MainCameraScript.Instance.SLK2 -= 4;
-                    timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull)
                     {
                         if (!isRun)
@@ -741,8 +729,8 @@ public class MaySXBanhMyScript : MonoBehaviour
                         KhoScript.mKho.BanhMis[i] += thuhoach[i];
                         MainCameraScript.Instance.SLK2 += thuhoach[i];
                         KhoScript.mKho.CheckK2();
-                        AnimationThuHoachScript.mAniTH.setStar(transform.position, star[i]);
-                        MainCameraScript.Instance.STAR += star[i];
+                        AnimationThuHoachScript.mAniTH.setStar(transform.position, star[i] * thuhoach[i]);
+                        MainCameraScript.Instance.STAR += star[i] * thuhoach[i];
                         barScript.mBar.updateValue();
                         // The pile is cleared only after it has been credited. A refused recipe
                         // keeps its pile, and the remaining recipes are still tried.

@@ -148,8 +148,9 @@ public class MaySXBanhNgotScript : MonoBehaviour
 		else
 		{
 			tCL = 0.0;
-			// When idle, the shared timer display is always hidden.
-			TimerScript.mTime.transform.gameObject.SetActive(false);
+			// When idle, the shared timer display is hidden while the board is open for this machine.
+			if (BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
+				TimerScript.mTime.transform.gameObject.SetActive(false);
 		}
 	}
 
@@ -178,11 +179,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 		setThuHoach();
 		if (idWait[0] >= 0)
 		{
+			// The next order's timer starts when the previous order was due (now, if it was
+			// finished early), so after a long absence queued orders finish back to back.
+			timeBg = Math.Min(timeBg + (double)timesx[idRun], (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
 			idRun = idWait[0];
-			// The next order's timer starts from the moment completion is detected, not from when
-			// the previous order was due. After a long absence, each queued order still needs its
-			// full duration counted from now.
-			timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 			if (idWait[1] >= 0)
 			{
 				idWait[0] = idWait[1];
@@ -210,8 +210,8 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			mAni.SetBool("isRun", false);
 		}
 		// The production board is shared, so the queue view is only refreshed while it is showing
-		// this machine type (type 5).
-		if (BoardSXScript.mBoardSXScript.type == 5)
+		// this machine (type 5).
+		if (BoardSXScript.mBoardSXScript.type == 5 && BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
 		{
 			BoardSXScript.mBoardSXScript.SXQueue(idRun, idWait, 4);
 		}
@@ -321,7 +321,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 3;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -346,7 +345,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 5;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -371,7 +369,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 2;
 				MainCameraScript.Instance.SLK2 -= 4;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -403,7 +400,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 3;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -428,7 +424,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 5;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -453,7 +448,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 2;
 				MainCameraScript.Instance.SLK2 -= 4;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -485,7 +479,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 3;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -510,7 +503,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 5;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -535,7 +527,6 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				KhoScript.mKho.SPGiaSucs[0]--;
 				MainCameraScript.Instance.SLK1 -= 2;
 				MainCameraScript.Instance.SLK2 -= 4;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun)
 				{
 					mAni.SetBool("isRun", true);
@@ -680,9 +671,9 @@ public class MaySXBanhNgotScript : MonoBehaviour
 						KhoScript.mKho.BanhNgots[i] += thuhoach[i];
 						MainCameraScript.Instance.SLK2 += thuhoach[i];
 						KhoScript.mKho.CheckK2();
-						// Stars are a flat amount per good type collected, not per unit.
-						AnimationThuHoachScript.mAniTH.setStar(base.transform.position, star[i]);
-						MainCameraScript.Instance.STAR += star[i];
+						// Stars are paid per unit collected.
+						AnimationThuHoachScript.mAniTH.setStar(base.transform.position, star[i] * thuhoach[i]);
+						MainCameraScript.Instance.STAR += star[i] * thuhoach[i];
 						barScript.mBar.updateValue();
 						// The count is cleared only after the goods are added to storage, so a
 						// refused batch is kept.

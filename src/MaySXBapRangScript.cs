@@ -123,7 +123,8 @@ public class MaySXBapRangScript : MonoBehaviour
 				tCL = timesx [idRun] - ((System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
 		} else {
 			tCL = 0;
-			TimerScript.mTime.transform.gameObject.SetActive (false);
+			if (BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
+				TimerScript.mTime.transform.gameObject.SetActive (false);
 		}
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 		}
@@ -154,10 +155,10 @@ public class MaySXBapRangScript : MonoBehaviour
 		thuhoach [idRun]++;
 		setThuHoach ();
 		if (idWait [0] >= 0) {
+			// The next product's timer starts at the previous deadline (now, if it was finished
+			// early), so time past that deadline is carried over.
+			timeBg = System.Math.Min (timeBg + timesx [idRun], (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
 			idRun = idWait [0];
-			// The next product's timer starts now, and any time past the previous deadline is not
-			// carried over.
-			timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 			if (idWait [1] >= 0) {
 				idWait [0] = idWait [1];
 				if (idWait [2] >= 0) {
@@ -174,8 +175,8 @@ public class MaySXBapRangScript : MonoBehaviour
 			isRun = false;
 			mAni.SetBool ("isRun", false);
 		}
-		// The board is refreshed only while it is showing this machine type (6).
-		if (BoardSXScript.mBoardSXScript.type == 6) {
+		// The board is refreshed only while it is showing this machine (type 6).
+		if (BoardSXScript.mBoardSXScript.type == 6 && BoardSXScript.mBoardSXScript.objMayMoc == gameObject) {
 			BoardSXScript.mBoardSXScript.SXQueue (idRun, idWait, 5);
 		}
 	}
@@ -205,7 +206,7 @@ public class MaySXBapRangScript : MonoBehaviour
 				a.GetComponent<SubScript> ().SubThuHoach (1, 2,0);
 
 				KhoScript.mKho.ThuHoachs [1] -= 2;
-				timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
+				MainCameraScript.Instance.SLK1 -= 2;
 				// The animation is started only on the first transition into running.
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
@@ -227,7 +228,8 @@ public class MaySXBapRangScript : MonoBehaviour
 
 				KhoScript.mKho.ThuHoachs [2] -= 3;
 				KhoScript.mKho.Bos [1] -= 2;
-				timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
+				MainCameraScript.Instance.SLK1 -= 3;
+				MainCameraScript.Instance.SLK2 -= 2;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -249,7 +251,7 @@ public class MaySXBapRangScript : MonoBehaviour
 				a.GetComponent<SubScript> ().SubThuHoach (1, 2,0);
 
 				KhoScript.mKho.ThuHoachs [1] -= 2;
-				timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
+				MainCameraScript.Instance.SLK1 -= 2;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -270,7 +272,8 @@ public class MaySXBapRangScript : MonoBehaviour
 
 				KhoScript.mKho.ThuHoachs [2] -= 3;
 				KhoScript.mKho.Bos [1] -= 2;
-				timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
+				MainCameraScript.Instance.SLK1 -= 3;
+				MainCameraScript.Instance.SLK2 -= 2;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -293,7 +296,6 @@ public class MaySXBapRangScript : MonoBehaviour
 
 				KhoScript.mKho.ThuHoachs [1] -= 2;
 				MainCameraScript.Instance.SLK1 -= 2;
-				timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -316,7 +318,6 @@ public class MaySXBapRangScript : MonoBehaviour
 				KhoScript.mKho.Bos [1] -= 2;
 				MainCameraScript.Instance.SLK1 -= 3;
 				MainCameraScript.Instance.SLK2 -= 2;
-				timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -453,8 +454,8 @@ public class MaySXBapRangScript : MonoBehaviour
 						KhoScript.mKho.BapRangs [i] += thuhoach [i];
 						MainCameraScript.Instance.SLK2 += thuhoach [i];
 						KhoScript.mKho.CheckK2 ();
-						AnimationThuHoachScript.mAniTH.setStar (transform.position, star [i]);
-						MainCameraScript.Instance.STAR += star [i];
+						AnimationThuHoachScript.mAniTH.setStar (transform.position, star [i] * thuhoach [i]);
+						MainCameraScript.Instance.STAR += star [i] * thuhoach [i];
 						barScript.mBar.updateValue ();
 						thuhoach [i] = 0;
 						setThuHoach ();

@@ -125,7 +125,8 @@ public class MaySXBoScript : MonoBehaviour {
 				tCL = timesx [idRun] - ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
 		} else {
 			tCL = 0;
-			TimerScript.mTime.transform.gameObject.SetActive (false);
+			if (BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
+				TimerScript.mTime.transform.gameObject.SetActive (false);
 		}
 
 	}
@@ -154,10 +155,10 @@ public class MaySXBoScript : MonoBehaviour {
 		thuhoach[idRun]++;
 		setThuHoach ();
 		if (idWait [0] >= 0) {
+			// The promoted job is timed from when the previous job was due (now, if it was finished
+			// early).
+			timeBg = Math.Min (timeBg + timesx [idRun], (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
 			idRun = idWait [0];
-			// The promoted job is timed from the moment completion is detected, not from when the
-			// previous job ended.
-			timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 			if (idWait [1] >= 0) {
 				idWait [0] = idWait [1];
 				if (idWait [2] >= 0) {
@@ -171,13 +172,13 @@ public class MaySXBoScript : MonoBehaviour {
 			}
 		} else {
 			// With nothing waiting the machine goes idle, and Update then hides the shared timer
-			// every frame.
+			// while the board is open for it.
 			idRun = -1;
 			isRun = false;
 			mAni.SetBool ("isRun", false);
 		}
-		// The production board is refreshed only while it is showing this machine type.
-		if (BoardSXScript.mBoardSXScript.type == 3) {
+		// The production board is refreshed only while it is showing this machine.
+		if (BoardSXScript.mBoardSXScript.type == 3 && BoardSXScript.mBoardSXScript.objMayMoc == gameObject) {
 			BoardSXScript.mBoardSXScript.SXQueue (idRun, idWait, 2);
 		}
 	}
@@ -255,7 +256,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 1, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=1;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -271,7 +271,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 2, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=2;
 				MainCameraScript.Instance.SLK2 -= 2;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -287,7 +286,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 3, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=3;
 				MainCameraScript.Instance.SLK2-=3;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -307,7 +305,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 1, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=1;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -323,7 +320,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 2, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=2;
 				MainCameraScript.Instance.SLK2-=2;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -339,7 +335,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 3, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=3;
 				MainCameraScript.Instance.SLK2-=3;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -359,7 +354,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 1, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=1;
 				MainCameraScript.Instance.SLK2--;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -375,7 +369,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 2, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=2;
 				MainCameraScript.Instance.SLK2-=2;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -391,7 +384,6 @@ public class MaySXBoScript : MonoBehaviour {
 				mS.GetComponent<SubScript> ().SubSPGiaSuc (1, 3, 0);
 				KhoScript.mKho.SPGiaSucs [1]-=3;
 				MainCameraScript.Instance.SLK2-=3;
-				timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -484,10 +476,9 @@ public class MaySXBoScript : MonoBehaviour {
 						MainCameraScript.Instance.SLK2 += thuhoach [i];
 
 						KhoScript.mKho.CheckK2 ();
-						// Stars are earned per collection by product type (1, 2 or 3), not per
-						// unit.
-						AnimationThuHoachScript.mAniTH.setStar (transform.position, star[i]);
-						MainCameraScript.Instance.STAR += star [i];
+						// Stars are earned per unit collected, by product type (1, 2 or 3).
+						AnimationThuHoachScript.mAniTH.setStar (transform.position, star[i] * thuhoach[i]);
+						MainCameraScript.Instance.STAR += star [i] * thuhoach [i];
 						barScript.mBar.updateValue ();
 
 						thuhoach [i] = 0;

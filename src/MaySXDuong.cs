@@ -138,8 +138,9 @@ public class MaySXDuong : MonoBehaviour {
         else
         {
             tCL = 0;
-            // While idle, the countdown label is hidden.
-            TimerScript.mTime.gameObject.SetActive(false);
+            // While idle, the countdown label is hidden if the board is open for this machine.
+            if (BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
+                TimerScript.mTime.gameObject.SetActive(false);
         }
     }
 
@@ -160,15 +161,15 @@ public class MaySXDuong : MonoBehaviour {
     public void check()
     {
         // Adds one finished unit of the product that just completed, then moves the queue forward.
-        // The head wait slot becomes the running item and its timer restarts from now.
+        // The head wait slot becomes the running item, timed from when this one was due.
         thuhoach[idRun]++;
         setThuHoach();
         if(idWait[0] >= 0)
         {
             
-            idRun = idWait[0];
+            timeBg = System.Math.Min(timeBg + timesx[idRun], (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
             
-            timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
+            idRun = idWait[0];
             // Each occupied slot shifts one place toward the head, and the vacated slot is set to
             // -1. A -2 slot is never shifted, so locked slots stay locked.
             if (idWait[1] >= 0)
@@ -197,8 +198,8 @@ public class MaySXDuong : MonoBehaviour {
             isRun = false;
             mAni.SetBool("isRun", false);
         }
-        // The board is refreshed only while it is showing this machine's type, 4.
-        if (BoardSXScript.mBoardSXScript.type == 4)
+        // The board is refreshed only while it is showing this machine (type 4).
+        if (BoardSXScript.mBoardSXScript.type == 4 && BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
         {
             BoardSXScript.mBoardSXScript.SXQueue(idRun, idWait, 3);
         }
@@ -299,7 +300,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 3, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 
                     if (!isFull && !isRun)
                     {
@@ -320,7 +320,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 3, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull && !isRun)
                     {
                         mAni.SetBool("isRun", true);
@@ -340,7 +339,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 4, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 4;
                     MainCameraScript.Instance.SLK1 -= 4;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 
                     if (!isFull && !isRun)
                     {
@@ -375,7 +373,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 3, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull && !isRun)
                     {
                         mAni.SetBool("isRun", true);
@@ -395,7 +392,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 3, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull && !isRun)
                     {
                         mAni.SetBool("isRun", true);
@@ -415,7 +411,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 4, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 4;
                     MainCameraScript.Instance.SLK1 -= 4;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull && !isRun)
                     {
                         mAni.SetBool("isRun", true);
@@ -448,7 +443,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 3, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull && !isRun)
                     {
                         mAni.SetBool("isRun", true);
@@ -468,7 +462,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 3, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 3;
                     MainCameraScript.Instance.SLK1 -= 3;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull && !isRun)
                     {
                         mAni.SetBool("isRun", true);
@@ -488,7 +481,6 @@ public class MaySXDuong : MonoBehaviour {
                     g.GetComponent<SubScript>().SubThuHoach(3, 4, 0);
                     KhoScript.mKho.ThuHoachs[3] -= 4;
                     MainCameraScript.Instance.SLK1 -= 4;
-                    timeBg = (System.DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
                     if (!isFull && !isRun)
                     {
                         mAni.SetBool("isRun", true);
@@ -624,10 +616,9 @@ public class MaySXDuong : MonoBehaviour {
                         MainCameraScript.Instance.SLK2 += thuhoach[i];
                         KhoScript.mKho.CheckK2();
 
-                        // Stars are awarded once per product type collected, not per unit: star[i]
-                        // is added whatever the count.
-                        AnimationThuHoachScript.mAniTH.setStar(transform.position, star[i]);
-                        MainCameraScript.Instance.STAR += star[i];
+                        // Stars are awarded per unit collected: star[i] for each one.
+                        AnimationThuHoachScript.mAniTH.setStar(transform.position, star[i] * thuhoach[i]);
+                        MainCameraScript.Instance.STAR += star[i] * thuhoach[i];
                         barScript.mBar.updateValue();
                         thuhoach[i] = 0;
                         setThuHoach();

@@ -145,7 +145,8 @@ public class MayTronTAScript : MonoBehaviour {
 				tCL=timesx [idRun]-((DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds-timeBg);
 		} else {
 			tCL=0;
-			TimerScript.mTime.transform.gameObject.SetActive (false);
+			if (BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
+				TimerScript.mTime.transform.gameObject.SetActive (false);
 		}
 	}
 	/// <summary>
@@ -178,7 +179,7 @@ public class MayTronTAScript : MonoBehaviour {
 	/// <summary>
 	/// Finishes the running recipe: counts one batch ready to collect, then shifts the wait queue
 	/// forward by one. Example: idRun=2, idWait={4,1,-1} becomes idRun=4, idWait={1,-1,-1}, and
-	/// timeBg restarts at now for recipe 4. A -2 slot is left in place, since only values of 0 or
+	/// recipe 4 is timed from when recipe 2 was due. A -2 slot is left in place, since only values of 0 or
 	/// more are moved.
 	/// </summary>
 	public void check(){
@@ -190,10 +191,10 @@ public class MayTronTAScript : MonoBehaviour {
 		thuhoach [idRun]++;
 		setThuHoach ();
 		if (idWait [0] >= 0) {
+			// The next job's timer starts when the finished job was due (now, if it was finished
+			// early), not at the time it was queued, so queued jobs run back to back.
+			timeBg = Math.Min (timeBg + timesx [idRun], (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
 			idRun = idWait [0];
-			// The next job's timer starts at completion time, not at the time it was queued, so
-			// queued jobs run back to back.
-			timeBg = (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds;
 			if (idWait [1] >= 0) {
 				idWait [0] = idWait [1];
 				if (idWait [2] >= 0) {
@@ -211,9 +212,8 @@ public class MayTronTAScript : MonoBehaviour {
 			isRun = false;
 			mAni.SetBool ("isRun", false);
 		}
-		// The production board is refreshed only while it is showing this kind of machine (type
-		// 1).
-		if (BoardSXScript.mBoardSXScript.type == 1) {
+		// The production board is refreshed only while it is showing this machine (type 1).
+		if (BoardSXScript.mBoardSXScript.type == 1 && BoardSXScript.mBoardSXScript.objMayMoc == gameObject) {
 			BoardSXScript.mBoardSXScript.SXQueue (idRun, idWait, 0);
 		}
 	}
@@ -260,9 +260,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [0]-=2;
 				KhoScript.mKho.ThuHoachs [1]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				// timeBg is reset to now even though this recipe only waits, so the recipe already
-				// running starts its full duration again from this moment.
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -278,7 +275,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [4]-=2;
 				KhoScript.mKho.ThuHoachs [1]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -294,7 +290,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [5]-=2;
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool("isRun", true);
 					isRun = true;
@@ -310,7 +305,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [2]-=3;
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				MainCameraScript.Instance.SLK1-=4;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool("isRun", true);
 					isRun = true;
@@ -328,7 +322,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [4]-=2;
 				KhoScript.mKho.ThuHoachs [5]-=1;
 				MainCameraScript.Instance.SLK1-=5;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool("isRun", true);
 					isRun = true;
@@ -344,7 +337,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [5]-=3;
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				MainCameraScript.Instance.SLK1-=4;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if(!isFull && !isRun){
 					mAni.SetBool ("isRun", true);
 					isRun=true;
@@ -363,7 +355,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [0]-=2;
 				KhoScript.mKho.ThuHoachs [1]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -378,7 +369,6 @@ public class MayTronTAScript : MonoBehaviour {
 				sub.GetComponent<SubScript> ().SubThuHoach (1, 1,1);				KhoScript.mKho.ThuHoachs [4]-=2;
 				KhoScript.mKho.ThuHoachs [1]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -393,7 +383,6 @@ public class MayTronTAScript : MonoBehaviour {
 				sub.GetComponent<SubScript> ().SubThuHoach (4, 1,1);				KhoScript.mKho.ThuHoachs [5]-=2;
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool("isRun", true);
 					isRun = true;
@@ -408,7 +397,6 @@ public class MayTronTAScript : MonoBehaviour {
 				sub.GetComponent<SubScript> ().SubThuHoach (4, 1,1);				KhoScript.mKho.ThuHoachs [2]-=3;
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				MainCameraScript.Instance.SLK1-=4;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool("isRun", true);
 					isRun = true;
@@ -426,7 +414,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [4]-=2;
 				KhoScript.mKho.ThuHoachs [5]-=1;
 				MainCameraScript.Instance.SLK1-=5;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -442,7 +429,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				KhoScript.mKho.ThuHoachs [5]-=3;
 				MainCameraScript.Instance.SLK1-=4;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool("isRun", true);
 					isRun = true;
@@ -461,7 +447,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [0]-=2;
 				KhoScript.mKho.ThuHoachs [1]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -477,7 +462,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [4]-=2;
 				KhoScript.mKho.ThuHoachs [1]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -493,7 +477,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [5]-=2;
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				MainCameraScript.Instance.SLK1-=3;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -509,7 +492,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [2]-=3;
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				MainCameraScript.Instance.SLK1-=4;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -527,7 +509,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [4]-=2;
 				KhoScript.mKho.ThuHoachs [5]-=1;
 				MainCameraScript.Instance.SLK1-=5;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -543,7 +524,6 @@ public class MayTronTAScript : MonoBehaviour {
 				KhoScript.mKho.ThuHoachs [4]-=1;
 				KhoScript.mKho.ThuHoachs [5]-=3;
 				MainCameraScript.Instance.SLK1-=4;
-				timeBg=(DateTime.UtcNow-MainCameraScript.Jan1st1970).TotalSeconds;
 				if (!isFull && !isRun) {
 					mAni.SetBool ("isRun", true);
 					isRun = true;
@@ -708,8 +688,8 @@ public class MayTronTAScript : MonoBehaviour {
 						KhoScript.mKho.ThucAns [i] += thuhoach [i] * 3;
 						MainCameraScript.Instance.SLK2 += thuhoach [i] * 3;
 						KhoScript.mKho.CheckK2 ();
-						AnimationThuHoachScript.mAniTH.setStar (transform.position, star [i]);
-						MainCameraScript.Instance.STAR += star [i];
+						AnimationThuHoachScript.mAniTH.setStar (transform.position, star [i] * thuhoach [i]);
+						MainCameraScript.Instance.STAR += star [i] * thuhoach [i];
 						barScript.mBar.updateValue ();
 						thuhoach [i] = 0;
 						setThuHoach ();	

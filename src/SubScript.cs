@@ -86,11 +86,9 @@ public class SubScript : MonoBehaviour {
 			SubSPGiaSuc(1,1,1);
 			break;
 		case 2:
-			// SubSPDuong does not call setVisible, so it must come before the calls that reset the
-			// extra slots.
 			SubSPDuong(1,1);
 			SubThuHoach(0,2,1);
-			SubSPGiaSuc(1,2,1);
+			SubSPGiaSuc(1,2,2);
 			break;
 		default:
 			break;
@@ -99,11 +97,9 @@ public class SubScript : MonoBehaviour {
 	public void SubBapRang(int id){
 		switch (id) {
 		case 0:
-			SubThuHoach(1,2,1);
+			SubThuHoach(1,2,0);
 			break;
 		case 1:
-			// SubSPBo also skips setVisible; the following call hides slots 1 and 2 again before
-			// showing slot 1.
 			SubSPBo(1,2);
 			SubThuHoach(1,3,1);
 			break;
@@ -163,7 +159,7 @@ public class SubScript : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Hides both extra slots; every call that does this resets the panel, so calls for later slots
+	/// Hides both extra slots; every call for the main slot does this, so calls for later slots
 	/// must come after it.
 	/// </summary>
 	private void setVisible(){
@@ -176,9 +172,8 @@ public class SubScript : MonoBehaviour {
 	/// ThuHoachSprites and must be in range.
 	/// </summary>
 	public void SubThuHoach(int id,int sl,int pos){
-		// Because each call hides slots 1 and 2 first, a third call hides the second slot a second
-		// call showed.
-		setVisible();
+		// Only the main slot resets the panel, so a third call keeps the second slot shown.
+		if (pos == 0) setVisible();
 		//0,1,2
 		if (pos == 0) {
 			item.GetComponent<SpriteRenderer> ().sprite = ThuHoachScript.ListThuHoach.ThuHoachSprites [id];
@@ -202,17 +197,19 @@ public class SubScript : MonoBehaviour {
 
 	}
 	public void SubSPDuong(int id,int sl){
+		setVisible();
 		item.GetComponent<SpriteRenderer> ().sprite = ThuHoachScript.ListThuHoach.DuongSprites [id];
 		text.GetComponent<TextMesh> ().text = "-" + sl;
 
 	}
 	public void SubSPBo(int id,int sl){
+		setVisible();
 		item.GetComponent<SpriteRenderer> ().sprite = ThuHoachScript.ListThuHoach.BoSprites [id];
 		text.GetComponent<TextMesh> ().text = "-" + sl;
 
 	}
 	public void SubSPGiaSuc(int id,int sl,int pos){
-		setVisible();
+		if (pos == 0) setVisible();
 		if (pos == 0) {
 			item.GetComponent<SpriteRenderer> ().sprite = ThuHoachScript.ListThuHoach.SPGiaSucSprites [id];
 			text.GetComponent<TextMesh> ().text = "-" + sl;

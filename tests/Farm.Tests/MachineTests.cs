@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -70,6 +72,103 @@ namespace Farm.Tests
 			Assert.Empty(g.Exceptions);
 		}
 
+		static readonly Type[] Kinds = { typeof(MayTronTAScript), typeof(MaySXBanhMyScript), typeof(MaySXBoScript), typeof(MaySXDuong), typeof(MaySXBanhNgotScript), typeof(MaySXBapRangScript), typeof(MaySXAoLenScript) };
+
+		static object Machine(GameObject m, int k)
+		{
+			return typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(Kinds[k]).Invoke(m, null);
+		}
+
+		static object Field(GameObject m, int k, string name)
+		{
+			return Kinds[k].GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Machine(m, k));
+		}
+
+		static void SetStart(GameObject m, int k, double t) { Kinds[k].GetField("timeBg").SetValue(Machine(m, k), t); }
+
+		static int Stocked() { return new[] { Kho.ThuHoachs, Kho.SPGiaSucs, Kho.Duongs, Kho.Bos }.Sum(a => a.Sum()); }
+
+		/// <summary>Every slot filled, each with its storage totals; then a long absence finishes the whole queue and the collection pays stars per unit.</summary>
+		[Theory]
+		[InlineData(0)]
+		[InlineData(1)]
+		[InlineData(2)]
+		[InlineData(3)]
+		[InlineData(4)]
+		[InlineData(5)]
+		[InlineData(6)]
+		public void AQueueKeepsTheRunningTimerTakesTheStorageTotalsAndFinishesWhileAway(int k)
+		{
+			Game g = Buy(k);
+			GameObject m = Game.Obj(Names[k]);
+			Stock(20);
+			MC.RUBI = 100;
+			g.Do("tap " + Names[k], "tap BoardSX/Queue/Wait2/Unlock", "tap BoardSX/Queue/Wait3/Unlock");
+			double started = -1;
+			foreach (string item in k == 5 ? new[] { "Item1", "Item3", "Item1", "Item3" } : new[] { "Item1", "Item2", "Item3", "Item3" })
+			{
+				int crops = Kho.ThuHoachs.Sum(), goods = Stocked() - crops, slk1 = MC.SLK1, slk2 = MC.SLK2;
+				g.Do("drag BoardSX/" + item + " to " + Names[k]);
+				Assert.Equal(crops - Kho.ThuHoachs.Sum(), slk1 - MC.SLK1);
+				Assert.Equal(goods - Stocked() + Kho.ThuHoachs.Sum(), slk2 - MC.SLK2);
+				if (started < 0) started = (double)Field(m, k, "timeBg");
+				Assert.Equal(started, (double)Field(m, k, "timeBg"));
+				if (k == 4) Assert.NotNull(Game.Maybe("Sub/Slot1"));
+			}
+			Assert.DoesNotContain(-1, (int[])Field(m, k, "idWait"));
+			SetStart(m, k, started - 86400);
+			g.Do("wait 0.2");
+			int[] done = (int[])Field(m, k, "thuhoach"), star = (int[])Field(m, k, "star");
+			Assert.Equal(4, done.Sum());
+			int expected = MC.STAR + done.Select((n, i) => n * star[i]).Sum();
+			g.Do("tap " + Names[k]);
+			Assert.Equal(expected, MC.STAR);
+		}
+
+		/// <summary>Two machines of one kind: the idle one leaves the timer and the board of the running one, and the
+		/// running one leaves the board of the idle one.</summary>
+		[Theory]
+		[InlineData(0)]
+		[InlineData(1)]
+		[InlineData(2)]
+		[InlineData(3)]
+		[InlineData(4)]
+		[InlineData(5)]
+		[InlineData(6)]
+		public void TwoMachinesOfAKindKeepToTheirOwnTimerAndBoard(int k)
+		{
+			Game g = Buy(k);
+			GameObject first = Game.Obj(Names[k]);
+			MC.COIN = 10000;
+			g.Do("tap BtnShop", "wait 0.5", "tap Shop/Tab3", "tap ListMayMoc/ShopItem[" + (k + 1) + "]", "wait 0.5", "drag " + Names[k] + "/Bottom 4.5 -1");
+			GameObject second = Game.Obj(Names[k]);
+			Assert.NotSame(first, second);
+			Stock(10);
+			g.Player.Tap(first);
+			g.Player.Drag(Game.Obj("BoardSX/Item1"), first.transform.position);
+			g.Player.Drag(Game.Obj("BoardSX/Item1"), first.transform.position);
+			g.Player.Tap(first);
+			g.Do("wait 0.1");
+			Assert.True(Game.Obj("Timer").activeInHierarchy);
+			g.Player.Tap(second);
+			SetStart(first, k, (double)Field(first, k, "timeBg") - ((int[])Field(first, k, "timesx"))[0] - 1);
+			g.Do("wait 0.1");
+			Assert.Equal(1, ((int[])Field(first, k, "thuhoach")).Sum());
+			Assert.Null(Game.Maybe("BoardSX/Queue/Running/Image"));
+		}
+
+		[Fact]
+		public void FeedDraggedAcrossTheMixerAndReleasedBeyondItIsNotQueued()
+		{
+			Game g = Buy(0);
+			Stock(10);
+			g.Do("tap Mill");
+			GameObject mill = Game.Obj("Mill"), item = Game.Obj("BoardSX/Item1");
+			g.Player.Drag(item, mill.transform.position * 2 - item.transform.position);
+			Assert.Equal(-1, mill.GetComponent<MayTronTAScript>().idRun);
+			Assert.Equal(10, Kho.ThuHoachs[0]);
+		}
+
 		[Fact]
 		public void QueueingWithoutTheInputsTakesNothing()
 		{
@@ -116,6 +215,18 @@ namespace Farm.Tests
 			g.Do("tap Dairy");
 			Assert.Equal("Storage is full!", Game.Text("ThongBao"));
 			Assert.Equal(1, Game.Obj("Dairy").GetComponent<MaySXBoScript>().thuhoach[0]);
+		}
+
+		[Fact]
+		public void AGranaryPickupAfterAStoragePickupShowsTheGranaryBannerAgain()
+		{
+			Game g = Buy(2);
+			Stock(10);
+			g.Do("tap Dairy", "drag BoardSX/Item1 to Dairy", "tap BoardSX/Queue/Running/FastFinish", "wait 0.1");
+			g.Do("tap Soil1", "drag BoardTH/Basket to Soil1", "tap Dairy");
+			Assert.True(Game.Obj("StorageBanner").activeInHierarchy);
+			g.Do("wait 3.2", "tap Soil2", "drag BoardTH/Basket to Soil2");
+			Assert.True(Game.Obj("GranaryBanner").activeInHierarchy);
 		}
 
 		[Fact]
