@@ -91,9 +91,9 @@ public class AnimationThuHoachScript : MonoBehaviour
         // last one.
         _dHienThiDongThongBao++;
         yield return new WaitForSeconds(thoigianhiendong);
-        // If kho2 reset this counter meanwhile, it goes below zero here and kho1 is not hidden by
-        // this coroutine.
-        _dHienThiDongThongBao--;
+        // If kho2 reset this counter meanwhile, it stays at zero, so the next kho1 pickup shows
+        // kho1 again.
+        if (_dHienThiDongThongBao > 0) _dHienThiDongThongBao--;
         if (_dHienThiDongThongBao == 0)
         {
             kho1.SetActive(false);
@@ -112,7 +112,7 @@ public class AnimationThuHoachScript : MonoBehaviour
         }
         _dHienThiDongThongBao1++;
         yield return new WaitForSeconds(thoigianhiendong);
-        _dHienThiDongThongBao1--;
+        if (_dHienThiDongThongBao1 > 0) _dHienThiDongThongBao1--;
         if (_dHienThiDongThongBao1 == 0)
         {
             kho2.SetActive(false);

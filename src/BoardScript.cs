@@ -64,9 +64,9 @@ public class BoardScript : MonoBehaviour
 
     private void CreateItem(int i, int j)
     {
-        // The int overload of Random.Range excludes its upper bound, so the last sprite in Sprites
-        // is never chosen.
-        int n = Random.Range(0, Sprites.Count - 1);
+        // The int overload of Random.Range excludes its upper bound, so every sprite in Sprites
+        // can be chosen.
+        int n = Random.Range(0, Sprites.Count);
         // Columns run toward negative x and rows toward positive y from the board position.
         Vector3 v = transform.position + new Vector3(-j * size, i * size, 0) - center;
         GameObject obj = Instantiate(Temp, v, Quaternion.identity) as GameObject;

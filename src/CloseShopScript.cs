@@ -22,8 +22,8 @@ public class CloseShopScript : MonoBehaviour {
 		//detect only if there are two touches
 		if (Input.touchCount == 2) {
 			
-			//if both touches began
-			if (Input.GetTouch (0).phase == TouchPhase.Began && Input.GetTouch (1).phase == TouchPhase.Began) {
+			//if either touch moved
+			if (Input.GetTouch (0).phase == TouchPhase.Moved || Input.GetTouch (1).phase == TouchPhase.Moved) {
 				// While a pinch is active, OnDrag ignores movement so zooming does not also pan
 				// the camera.
 				isMul = true;

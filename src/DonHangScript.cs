@@ -192,11 +192,11 @@ public class DonHangScript : MonoBehaviour {
 		transform.localScale = new Vector3(1.2f, 1.2f, 1f);
 		ListItemOrderScript.mList.setValue (value1, value2, value3, value4, value5, value6);
 		// Only the last selected card stays enlarged; the one before it is scaled back to 1 before
-		// the reference moves.
+		// the reference moves; this card itself stays enlarged.
 		if (ObjTrc == null){
 			ObjTrc = transform.gameObject;
 		}
-		else
+		else if (ObjTrc != transform.gameObject)
 		{
 			ObjTrc.transform.localScale = new Vector3(1f, 1f, 1f);
 			ObjTrc = transform.gameObject;
@@ -401,13 +401,13 @@ public class DonHangScript : MonoBehaviour {
 
 	/// <summary>
 	/// Removes repeats of the same type and index by shifting the later slots up and clearing slot
-	/// 6; each pass looks at one slot and only one shift is done per pass.
+	/// 6; each pass looks at one slot and shifts until it no longer repeats an earlier one.
 	/// </summary>
 	void CheckValue(){
 		if (value2[0] != -1)
 		{
 			// The coin already added for the dropped duplicate is not subtracted.
-			if (value1[0] == value2[0] && value1[1] == value2[1])
+			while (value1[0] == value2[0] && value1[1] == value2[1])
 			{
 				value2 = value3;
 				value3 = value4;
@@ -423,7 +423,7 @@ public class DonHangScript : MonoBehaviour {
 	{
 		if (value2[0] != -1 && value3[0] != -1)
 		{
-			if ((value3[0] == value2[0] && value3[1] == value2[1])|| (value3[0] == value1[0] && value3[1] == value1[1]))
+			while ((value3[0] == value2[0] && value3[1] == value2[1])|| (value3[0] == value1[0] && value3[1] == value1[1]))
 			{
 				value3 = value4;
 				value4 = value5;
@@ -438,7 +438,7 @@ public class DonHangScript : MonoBehaviour {
 	{
 		if(value4[0] != -1 && value3[0] != -1)
 		{
-			if ((value3[0] == value4[0] && value3[1] == value4[1])|| (value4[0] == value2[0] && value4[1] == value2[1]) || (value4[0] == value1[0] && value4[1] == value1[1]))
+			while ((value3[0] == value4[0] && value3[1] == value4[1])|| (value4[0] == value2[0] && value4[1] == value2[1]) || (value4[0] == value1[0] && value4[1] == value1[1]))
 			{
 				value4 = value5;
 				value5 = value6;
@@ -452,13 +452,12 @@ public class DonHangScript : MonoBehaviour {
 	{
 		if(value4[0] != -1 && value5[0] != -1)
 		{
-			if ((value5[0] == value4[0] && value5[1] == value4[1]) || (value3[0] == value5[0] && value3[1] == value5[1]) || (value5[0] == value2[0] && value5[1] == value2[1]) || (value5[0] == value1[0] && value5[1] == value1[1]))
+			while ((value5[0] == value4[0] && value5[1] == value4[1]) || (value3[0] == value5[0] && value3[1] == value5[1]) || (value5[0] == value2[0] && value5[1] == value2[1]) || (value5[0] == value1[0] && value5[1] == value1[1]))
 			{
 				value5 = value6;
 				value6 = new int[] { -1, -1, -1 };
 			}
-			else
-				CheckValue6();
+			CheckValue6();
 		}
 	}
 

@@ -44,6 +44,7 @@ public class MoreGameLoad : MonoBehaviour
         if (www.error != null)
         {
             Application.Quit();
+            yield break;
         }
         XmlDocument xml = new XmlDocument();
         // With no resolver, external DTDs or entities in the reply are not fetched.

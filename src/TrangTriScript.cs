@@ -8,8 +8,8 @@ public class TrangTriScript : MonoBehaviour {
 	public GameObject prefMay;
 	public static TrangTriScript mList;
 	/// <summary>
-	/// Static, so the list outlives this component and keeps its entries when the scene loads
-	/// again.
+	/// Static, so the list outlives this component; Awake clears it, so a scene loaded again
+	/// starts from the saved decorations only.
 	/// </summary>
 	public static List<GameObject> ListMay=new List<GameObject>() ;
 	// Use this for initialization

@@ -46,8 +46,7 @@ public class VatPhamScript : MonoBehaviour {
 	void Update () {
 	}
 	/// <summary>
-	/// Leaving a matching machine resets strCol, so a release off the machine adds nothing. Feed
-	/// ("thucan") is only reset when not being dragged.
+	/// Leaving a matching machine resets strCol, so a release off the machine adds nothing.
 	/// </summary>
 	void OnTriggerExit2D(Collider2D col){
         if (strTag == "duong" && col.transform.tag == "maylamduong")
@@ -61,7 +60,7 @@ public class VatPhamScript : MonoBehaviour {
         else if (strTag == "maydet" && col.transform.tag=="maydet"){
             strCol ="kovacham";
         }
-		else if(strTag == "thucan" && col.transform.tag == "maytronTA" && !canPlant){
+		else if(strTag == "thucan" && col.transform.tag == "maytronTA"){
 			strCol = "kovacham";
 		}else if(strTag == "banhmi" && col.transform.tag == "lobanhmi"){
 			strCol = "kovacham";

@@ -98,11 +98,11 @@ public class WheelScript : MonoBehaviour {
 		}
 	}
 	void BtKCOnClick(GameObject go){
-		if (KC > 0) {
+		// A paid spin starts only from rest and only when the gems cover its cost.
+		if (KC > 0 && goc == 0 && MainCameraScript.Instance.RUBI >= KC) {
 			stopSprite.sprite2D = stop2;
 			btnKCSprite.sprite2D = kc1;
 			goc = 20;
-			// RUBI is decremented by KC with no balance check here.
 			MainCameraScript.Instance.RUBI -= KC;
 			barScript.mBar.updateValue ();
 

@@ -119,8 +119,12 @@ namespace FarmStart
 			Vector2 mid = new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
 			Vector2 half = new Vector2(100 + Math.Max(d, 0) / 2f, 0), step = new Vector2(d / 2f, 0);
 			Input.SetTouches(
-				new Touch { position = mid - half, deltaPosition = -step, phase = TouchPhase.Began },
-				new Touch { position = mid + half, deltaPosition = step, phase = TouchPhase.Began });
+				new Touch { position = mid - half + step, phase = TouchPhase.Began },
+				new Touch { position = mid + half - step, phase = TouchPhase.Began });
+			Frame();
+			Input.SetTouches(
+				new Touch { position = mid - half, deltaPosition = -step, phase = TouchPhase.Moved },
+				new Touch { position = mid + half, deltaPosition = step, phase = TouchPhase.Moved });
 			Frame();
 			Input.SetTouches(
 				new Touch { position = mid - half, phase = TouchPhase.Ended },

@@ -351,7 +351,7 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape, Space }
-	public enum TouchPhase { Began, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{

@@ -65,8 +65,19 @@ namespace Farm.Tests
 			ImageItemShopScript.mItem.UpdateDonHang();
 			Assert.Equal(1, ImageItemShopScript.mItem.DonHang[3]);
 			DonHangScript card = BoardOrderScript.mBoard.o1.GetComponent<DonHangScript>();
-			Task draws = Task.Run(() => { for (int i = 0; i < 300; i++) card.setValue(2); });
+			int repeats = 0;
+			Task draws = Task.Run(() =>
+			{
+				for (int i = 0; i < 300; i++)
+				{
+					card.setValue(i % 2 == 0 ? 2 : 6);
+					int[][] v = { card.value1, card.value2, card.value3, card.value4, card.value5, card.value6 };
+					for (int a = 0; a < 6; a++) for (int b = a + 1; b < 6; b++) if (v[a][0] >= 0 && v[a][0] == v[b][0] && v[a][1] == v[b][1]) repeats++;
+				}
+			});
 			Assert.Same(draws, await Task.WhenAny(draws, Task.Delay(5000)));
+			// Goods repeated in two slots of one order would be taken twice from one count.
+			Assert.Equal(0, repeats);
 		}
 	}
 }

@@ -80,6 +80,17 @@ namespace Farm.Tests
 			Assert.Equal(rubi + 5, MC.RUBI);
 			Assert.True(Game.Obj("Wheel/Prize").activeInHierarchy);
 			Assert.Equal("gem", Game.Obj("Wheel/Prize/PrizeImage").GetComponent<UI2DSprite>().sprite2D.name);
+			// A paid spin is charged once, however often the button is pressed while it turns, and not without the gems.
+			FieldInfo goc = typeof(WheelScript).GetField("goc", BindingFlags.NonPublic | BindingFlags.Instance);
+			g.Do("tap Wheel/BtnPrize", "tap Wheel/BtnKC", "wait 0.1", "tap Wheel/BtnKC");
+			Assert.Equal(rubi + 5 - 3, MC.RUBI);
+			g.Do("tap Wheel/BtnStop");
+			goc.SetValue(wheel, 0);
+			g.Do("wait 0.1", "tap Wheel/BtnPrize");
+			MC.RUBI = 3;
+			g.Do("tap Wheel/BtnKC");
+			Assert.Equal(3, MC.RUBI);
+			Assert.Equal(0, goc.GetValue(wheel));
 		}
 
 		[Fact]
