@@ -10,6 +10,8 @@ namespace Farm.Tests
 	{
 		static readonly string[] Names = { "Mill", "Bakery", "Dairy", "SugarMill", "PieOven", "Popcorn", "Loom" };
 
+		public static TheoryData<int> EachMachine = new TheoryData<int> { 0, 1, 2, 3, 4, 5, 6 };
+
 		/// <summary>A returning player at level 32 buys machine k in the shop and places it.</summary>
 		static Game Buy(int k)
 		{
@@ -44,13 +46,7 @@ namespace Farm.Tests
 		}
 
 		[Theory]
-		[InlineData(0)]
-		[InlineData(1)]
-		[InlineData(2)]
-		[InlineData(3)]
-		[InlineData(4)]
-		[InlineData(5)]
-		[InlineData(6)]
+		[MemberData(nameof(EachMachine))]
 		public void AMachineQueuesFinishesFastAndIsCollected(int k)
 		{
 			Game g = Buy(k);
@@ -90,13 +86,7 @@ namespace Farm.Tests
 
 		/// <summary>Every slot filled, each with its storage totals; then a long absence finishes the whole queue and the collection pays stars per unit.</summary>
 		[Theory]
-		[InlineData(0)]
-		[InlineData(1)]
-		[InlineData(2)]
-		[InlineData(3)]
-		[InlineData(4)]
-		[InlineData(5)]
-		[InlineData(6)]
+		[MemberData(nameof(EachMachine))]
 		public void AQueueKeepsTheRunningTimerTakesTheStorageTotalsAndFinishesWhileAway(int k)
 		{
 			Game g = Buy(k);
@@ -128,13 +118,7 @@ namespace Farm.Tests
 		/// <summary>Two machines of one kind: the idle one leaves the timer and the board of the running one, and the
 		/// running one leaves the board of the idle one.</summary>
 		[Theory]
-		[InlineData(0)]
-		[InlineData(1)]
-		[InlineData(2)]
-		[InlineData(3)]
-		[InlineData(4)]
-		[InlineData(5)]
-		[InlineData(6)]
+		[MemberData(nameof(EachMachine))]
 		public void TwoMachinesOfAKindKeepToTheirOwnTimerAndBoard(int k)
 		{
 			Game g = Buy(k);
