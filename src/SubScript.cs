@@ -172,10 +172,10 @@ public class SubScript : MonoBehaviour {
 	/// ThuHoachSprites and must be in range.
 	/// </summary>
 	public void SubThuHoach(int id,int sl,int pos){
-		// Only the main slot resets the panel, so a third call keeps the second slot shown.
-		if (pos == 0) setVisible();
 		//0,1,2
 		if (pos == 0) {
+			// Only the main slot resets the panel, so a third call keeps the second slot shown.
+			setVisible();
 			item.GetComponent<SpriteRenderer> ().sprite = ThuHoachScript.ListThuHoach.ThuHoachSprites [id];
 			text.GetComponent<TextMesh> ().text = "-" + sl;
 		}else if(pos==1){
@@ -209,8 +209,8 @@ public class SubScript : MonoBehaviour {
 
 	}
 	public void SubSPGiaSuc(int id,int sl,int pos){
-		if (pos == 0) setVisible();
 		if (pos == 0) {
+			setVisible();
 			item.GetComponent<SpriteRenderer> ().sprite = ThuHoachScript.ListThuHoach.SPGiaSucSprites [id];
 			text.GetComponent<TextMesh> ().text = "-" + sl;
 		} else if (pos == 1) {

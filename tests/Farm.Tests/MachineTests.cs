@@ -17,8 +17,14 @@ namespace Farm.Tests
 		{
 			Game g = Game.Returning();
 			MC.LEVEL = 32;
+			return Place(g, k, "0.5 -1");
+		}
+
+		/// <summary>With 10000 coins, machine k is bought in the shop and placed at the world point "X Y".</summary>
+		static Game Place(Game g, int k, string at)
+		{
 			MC.COIN = 10000;
-			return g.Do("tap BtnShop", "wait 0.5", "tap Shop/Tab3", "tap ListMayMoc/ShopItem[" + (k + 1) + "]", "wait 0.5", "drag " + Names[k] + "/Bottom 0.5 -1");
+			return g.Do("tap BtnShop", "wait 0.5", "tap Shop/Tab3", "tap ListMayMoc/ShopItem[" + (k + 1) + "]", "wait 0.5", "drag " + Names[k] + "/Bottom " + at);
 		}
 
 		static void Stock(int n)
@@ -29,43 +35,6 @@ namespace Farm.Tests
 		static int[] Output(int k)
 		{
 			return new[] { Kho.ThucAns, Kho.BanhMis, Kho.Bos, Kho.Duongs, Kho.BanhNgots, Kho.BapRangs, Kho.AoLens }[k];
-		}
-
-		static Func<int> Ready(GameObject m, int k)
-		{
-			switch (k)
-			{
-				case 0: return () => m.GetComponent<MayTronTAScript>().thuhoach[0];
-				case 1: return () => m.GetComponent<MaySXBanhMyScript>().thuhoach[0];
-				case 2: return () => m.GetComponent<MaySXBoScript>().thuhoach[0];
-				case 3: return () => m.GetComponent<MaySXDuong>().thuhoach[0];
-				case 4: return () => m.GetComponent<MaySXBanhNgotScript>().thuhoach[0];
-				case 5: return () => m.GetComponent<MaySXBapRangScript>().thuhoach[0];
-				default: return () => m.GetComponent<MaySXAoLenScript>().thuhoach[0];
-			}
-		}
-
-		[Theory]
-		[MemberData(nameof(EachMachine))]
-		public void AMachineQueuesFinishesFastAndIsCollected(int k)
-		{
-			Game g = Buy(k);
-			GameObject m = Game.Obj(Names[k]);
-			Assert.Equal(10000 - ThuHoachScript.ListThuHoach.PriceMayMoc[k], MC.COIN);
-			Stock(10);
-			g.Do("tap " + Names[k], "drag BoardSX/Item1 to " + Names[k]);
-			Assert.True(Array.Exists(Kho.ThuHoachs, n => n < 10) || Array.Exists(Kho.SPGiaSucs, n => n < 10));
-			Assert.True(m.GetComponentInChildren<Animator>().GetBool("isRun") || m.GetComponent<Animator>().GetBool("isRun"));
-			Assert.True(Game.Obj("BoardSX/Queue/Running/FastFinish").activeInHierarchy);
-			g.Do("tap BoardSX/Queue/Running/FastFinish", "wait 0.1");
-			Assert.Equal(17, MC.RUBI);
-			Assert.Equal(1, Ready(m, k)());
-			int before = Output(k)[0], star = MC.STAR;
-			g.Do("tap " + Names[k]);
-			Assert.Equal(before + (k == 0 ? 3 : 1), Output(k)[0]);
-			Assert.True(MC.STAR > star);
-			Assert.Equal(0, Ready(m, k)());
-			Assert.Empty(g.Exceptions);
 		}
 
 		static readonly Type[] Kinds = { typeof(MayTronTAScript), typeof(MaySXBanhMyScript), typeof(MaySXBoScript), typeof(MaySXDuong), typeof(MaySXBanhNgotScript), typeof(MaySXBapRangScript), typeof(MaySXAoLenScript) };
@@ -81,6 +50,31 @@ namespace Farm.Tests
 		}
 
 		static void SetStart(GameObject m, int k, double t) { Kinds[k].GetField("timeBg").SetValue(Machine(m, k), t); }
+
+		static int Ready(GameObject m, int k) { return ((int[])Field(m, k, "thuhoach"))[0]; }
+
+		[Theory]
+		[MemberData(nameof(EachMachine))]
+		public void AMachineQueuesFinishesFastAndIsCollected(int k)
+		{
+			Game g = Buy(k);
+			GameObject m = Game.Obj(Names[k]);
+			Assert.Equal(10000 - ThuHoachScript.ListThuHoach.PriceMayMoc[k], MC.COIN);
+			Stock(10);
+			g.Do("tap " + Names[k], "drag BoardSX/Item1 to " + Names[k]);
+			Assert.True(Array.Exists(Kho.ThuHoachs, n => n < 10) || Array.Exists(Kho.SPGiaSucs, n => n < 10));
+			Assert.True(m.GetComponentInChildren<Animator>().GetBool("isRun") || m.GetComponent<Animator>().GetBool("isRun"));
+			Assert.True(Game.Obj("BoardSX/Queue/Running/FastFinish").activeInHierarchy);
+			g.Do("tap BoardSX/Queue/Running/FastFinish", "wait 0.1");
+			Assert.Equal(17, MC.RUBI);
+			Assert.Equal(1, Ready(m, k));
+			int before = Output(k)[0], star = MC.STAR;
+			g.Do("tap " + Names[k]);
+			Assert.Equal(before + (k == 0 ? 3 : 1), Output(k)[0]);
+			Assert.True(MC.STAR > star);
+			Assert.Equal(0, Ready(m, k));
+			Assert.Empty(g.Exceptions);
+		}
 
 		static int Stocked() { return new[] { Kho.ThuHoachs, Kho.SPGiaSucs, Kho.Duongs, Kho.Bos }.Sum(a => a.Sum()); }
 
@@ -123,8 +117,7 @@ namespace Farm.Tests
 		{
 			Game g = Buy(k);
 			GameObject first = Game.Obj(Names[k]);
-			MC.COIN = 10000;
-			g.Do("tap BtnShop", "wait 0.5", "tap Shop/Tab3", "tap ListMayMoc/ShopItem[" + (k + 1) + "]", "wait 0.5", "drag " + Names[k] + "/Bottom 4.5 -1");
+			Place(g, k, "4.5 -1");
 			GameObject second = Game.Obj(Names[k]);
 			Assert.NotSame(first, second);
 			Stock(10);

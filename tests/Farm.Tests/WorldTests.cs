@@ -73,7 +73,8 @@ namespace Farm.Tests
 			Assert.Equal(1, MC.NUMWHEEL);
 			Assert.Equal(1, PlayerPrefs.GetInt("NumWheel"));
 			WheelScript wheel = Game.Obj("Wheel/Disc").GetComponent<WheelScript>();
-			typeof(WheelScript).GetField("goc", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wheel, 0);
+			FieldInfo goc = typeof(WheelScript).GetField("goc", BindingFlags.NonPublic | BindingFlags.Instance);
+			goc.SetValue(wheel, 0);
 			wheel.transform.eulerAngles = new Vector3(0, 0, 200);
 			int rubi = MC.RUBI;
 			g.Do("wait 0.1");
@@ -81,7 +82,6 @@ namespace Farm.Tests
 			Assert.True(Game.Obj("Wheel/Prize").activeInHierarchy);
 			Assert.Equal("gem", Game.Obj("Wheel/Prize/PrizeImage").GetComponent<UI2DSprite>().sprite2D.name);
 			// A paid spin is charged once, however often the button is pressed while it turns, and not without the gems.
-			FieldInfo goc = typeof(WheelScript).GetField("goc", BindingFlags.NonPublic | BindingFlags.Instance);
 			g.Do("tap Wheel/BtnPrize", "tap Wheel/BtnKC", "wait 0.1", "tap Wheel/BtnKC");
 			Assert.Equal(rubi + 5 - 3, MC.RUBI);
 			g.Do("tap Wheel/BtnStop");
