@@ -60,7 +60,7 @@ public class MaySXBanhNgotScript : MonoBehaviour
 
 	private void Awake()
 	{
-		mAni = base.transform.GetComponent<Animator>();
+		mAni = transform.GetComponent<Animator>();
 		item1.SetActive(false);
 		item2.SetActive(false);
 		item3.SetActive(false);
@@ -77,32 +77,32 @@ public class MaySXBanhNgotScript : MonoBehaviour
 		// idWait slot codes: -1 is an open, empty slot and -2 is a locked slot. The default opens
 		// only the first of the three wait slots.
 		idWait = new int[3] { -1, -2, -2 };
-		if (t != null && !(t == string.Empty))
+		if (t != null && t != string.Empty)
 		{
 			isAdd = false;
 			Bottom.GetComponent<ChuongScript>().isAddNew = false;
-			string[] array = t.Split('#');
-			idRun = int.Parse(array[0]);
+			string[] d = t.Split('#');
+			idRun = int.Parse(d[0]);
 			if (idRun >= 0)
 			{
-				mAni = base.transform.GetComponent<Animator>();
+				mAni = transform.GetComponent<Animator>();
 				mAni.SetBool("isRun", true);
 			}
-			string[] array2 = array[1].Split(':');
-			idWait[0] = int.Parse(array2[0]);
-			idWait[1] = int.Parse(array2[1]);
-			idWait[2] = int.Parse(array2[2]);
-			timeBg = double.Parse(array[2]);
-			array2 = array[3].Split(':');
+			string[] c = d[1].Split(':');
+			idWait[0] = int.Parse(c[0]);
+			idWait[1] = int.Parse(c[1]);
+			idWait[2] = int.Parse(c[2]);
+			timeBg = double.Parse(d[2]);
+			c = d[3].Split(':');
 			// Loops over the parsed fields rather than a fixed three. More than three fields would
 			// overflow thuhoach.
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < c.Length; i++)
 			{
-				thuhoach[i] = int.Parse(array2[i]);
+				thuhoach[i] = int.Parse(c[i]);
 			}
 			setThuHoach();
-			array2 = array[4].Split(':');
-			base.transform.position = new Vector3(float.Parse(array2[0]), float.Parse(array2[1]), float.Parse(array2[2]));
+			c = d[4].Split(':');
+			transform.position = new Vector3(float.Parse(c[0]), float.Parse(c[1]), float.Parse(c[2]));
 		}
 	}
 
@@ -112,21 +112,19 @@ public class MaySXBanhNgotScript : MonoBehaviour
 	/// </summary>
 	public string GetData()
 	{
-		string text = string.Empty;
-		text = text + idRun + "#";
+		string data = string.Empty;
+		data += idRun + "#";
 		for (int i = 0; i < idWait.Length; i++)
 		{
-			text = text + idWait[i] + ":";
+			data += idWait[i] + ":";
 		}
 		// Removes the trailing ':' added by the loop above.
-		text = text.Substring(0, text.Length - 1);
-		text = text + "#" + timeBg + "#";
-		for (int j = 0; j < thuhoach.Length; j++)
+		data = data.Substring(0, data.Length - 1) + "#" + timeBg + "#";
+		for (int i = 0; i < thuhoach.Length; i++)
 		{
-			text = text + thuhoach[j] + ":";
+			data += thuhoach[i] + ":";
 		}
-		text = text.Substring(0, text.Length - 1);
-		return string.Concat(text, "#", base.transform.position.x, ":", base.transform.position.y, ":", base.transform.position.z);
+		return data.Substring(0, data.Length - 1) + "#" + transform.position.x + ":" + transform.position.y + ":" + transform.position.z;
 	}
 
 	private void Update()
@@ -136,14 +134,14 @@ public class MaySXBanhNgotScript : MonoBehaviour
 		// is 3000.
 		if (idRun >= 0)
 		{
-			if ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg >= (double)timesx[idRun])
+			if ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg >= timesx[idRun])
 			{
 				// check() runs at most once per frame, so only one order can finish in any single
 				// frame.
 				check();
 			}
 			if (idRun >= 0)
-				tCL = (double)timesx[idRun] - ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
+				tCL = timesx[idRun] - ((DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds - timeBg);
 		}
 		else
 		{
@@ -181,7 +179,7 @@ public class MaySXBanhNgotScript : MonoBehaviour
 		{
 			// The next order's timer starts when the previous order was due (now, if it was
 			// finished early), so after a long absence queued orders finish back to back.
-			timeBg = Math.Min(timeBg + (double)timesx[idRun], (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
+			timeBg = Math.Min(timeBg + timesx[idRun], (DateTime.UtcNow - MainCameraScript.Jan1st1970).TotalSeconds);
 			idRun = idWait[0];
 			if (idWait[1] >= 0)
 			{
@@ -312,10 +310,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.ThuHoachs[7] >= 1 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[2] = id;
-				GameObject gameObject = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject.GetComponent<SubScript>().SubThuHoach(7, 1, 1);
-				gameObject.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubThuHoach(7, 1, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.ThuHoachs[7]--;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -336,10 +334,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.ThuHoachs[5] >= 3 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[2] = id;
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject2.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject2.GetComponent<SubScript>().SubThuHoach(5, 3, 1);
-				gameObject2.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubThuHoach(5, 3, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.ThuHoachs[5] -= 3;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -360,10 +358,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.SPGiaSucs[2] >= 3 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[2] = id;
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject3.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject3.GetComponent<SubScript>().SubSPGiaSuc(2, 3, 1);
-				gameObject3.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(2, 3, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.SPGiaSucs[2] -= 3;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -391,10 +389,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.ThuHoachs[7] >= 1 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[1] = id;
-				GameObject gameObject = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject.GetComponent<SubScript>().SubThuHoach(7, 1, 1);
-				gameObject.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubThuHoach(7, 1, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.ThuHoachs[7]--;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -415,10 +413,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.ThuHoachs[5] >= 3 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[1] = id;
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject2.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject2.GetComponent<SubScript>().SubThuHoach(5, 3, 1);
-				gameObject2.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubThuHoach(5, 3, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.ThuHoachs[5] -= 3;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -439,10 +437,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.SPGiaSucs[2] >= 3 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[1] = id;
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject3.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject3.GetComponent<SubScript>().SubSPGiaSuc(2, 3, 1);
-				gameObject3.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(2, 3, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.SPGiaSucs[2] -= 3;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -470,10 +468,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.ThuHoachs[7] >= 1 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[0] = id;
-				GameObject gameObject = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject.GetComponent<SubScript>().SubThuHoach(7, 1, 1);
-				gameObject.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubThuHoach(7, 1, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.ThuHoachs[7]--;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -494,10 +492,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.ThuHoachs[5] >= 3 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[0] = id;
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject2.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject2.GetComponent<SubScript>().SubThuHoach(5, 3, 1);
-				gameObject2.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubThuHoach(5, 3, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.ThuHoachs[5] -= 3;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -518,10 +516,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.SPGiaSucs[2] >= 3 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idWait[0] = id;
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject3.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject3.GetComponent<SubScript>().SubSPGiaSuc(2, 3, 1);
-				gameObject3.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(2, 3, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.SPGiaSucs[2] -= 3;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -557,10 +555,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 				idRun = id;
 				// The spawned Sub object only shows the deduction. The stock itself is changed in
 				// the lines below.
-				GameObject gameObject = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject.GetComponent<SubScript>().SubThuHoach(7, 1, 1);
-				gameObject.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubThuHoach(7, 1, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.ThuHoachs[7]--;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -586,10 +584,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.ThuHoachs[5] >= 3 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idRun = id;
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject2.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject2.GetComponent<SubScript>().SubThuHoach(5, 3, 1);
-				gameObject2.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubThuHoach(5, 3, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.ThuHoachs[5] -= 3;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -613,10 +611,10 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			if (KhoScript.mKho.ThuHoachs[0] >= 2 && KhoScript.mKho.SPGiaSucs[2] >= 3 && KhoScript.mKho.SPGiaSucs[0] >= 1)
 			{
 				idRun = id;
-				GameObject gameObject3 = UnityEngine.Object.Instantiate(Sub, base.transform.position, Quaternion.identity) as GameObject;
-				gameObject3.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
-				gameObject3.GetComponent<SubScript>().SubSPGiaSuc(2, 3, 1);
-				gameObject3.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
+				GameObject sub = Instantiate(Sub, transform.position, Quaternion.identity) as GameObject;
+				sub.GetComponent<SubScript>().SubThuHoach(0, 2, 0);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(2, 3, 1);
+				sub.GetComponent<SubScript>().SubSPGiaSuc(0, 1, 2);
 				KhoScript.mKho.ThuHoachs[0] -= 2;
 				KhoScript.mKho.SPGiaSucs[2] -= 3;
 				KhoScript.mKho.SPGiaSucs[0]--;
@@ -646,7 +644,7 @@ public class MaySXBanhNgotScript : MonoBehaviour
 		isAdd = false;
 		MainCameraScript.Instance.COIN -= ThuHoachScript.ListThuHoach.PriceMayMoc[4];
 		barScript.mBar.updateValue();
-		ListBanhNgotScript.ListMay.Add(base.transform.gameObject);
+		ListBanhNgotScript.ListMay.Add(transform.gameObject);
 	}
 
 	/// <summary>
@@ -667,12 +665,12 @@ public class MaySXBanhNgotScript : MonoBehaviour
 					// still fit.
 					if (thuhoach[i] + MainCameraScript.Instance.SLK2 <= MainCameraScript.Instance.NUMK2 * 50)
 					{
-						AnimationThuHoachScript.mAniTH.setTH(base.transform.position, ThuHoachScript.ListThuHoach.BanhNgotSprites[i], thuhoach[i] * 3, 1);
+						AnimationThuHoachScript.mAniTH.setTH(transform.position, ThuHoachScript.ListThuHoach.BanhNgotSprites[i], thuhoach[i] * 3, 1);
 						KhoScript.mKho.BanhNgots[i] += thuhoach[i];
 						MainCameraScript.Instance.SLK2 += thuhoach[i];
 						KhoScript.mKho.CheckK2();
 						// Stars are paid per unit collected.
-						AnimationThuHoachScript.mAniTH.setStar(base.transform.position, star[i] * thuhoach[i]);
+						AnimationThuHoachScript.mAniTH.setStar(transform.position, star[i] * thuhoach[i]);
 						MainCameraScript.Instance.STAR += star[i] * thuhoach[i];
 						barScript.mBar.updateValue();
 						// The count is cleared only after the goods are added to storage, so a
@@ -690,16 +688,16 @@ public class MaySXBanhNgotScript : MonoBehaviour
 			BoardSXScript.mBoardSXScript.transform.gameObject.SetActive(true);
 			BoardSXScript.mBoardSXScript.type = 5;
 			BoardSXScript.mBoardSXScript.SXBanhNgot();
-			BoardSXScript.mBoardSXScript.objMayMoc = base.transform.gameObject;
+			BoardSXScript.mBoardSXScript.objMayMoc = transform.gameObject;
 			// objMayMoc and type must be set before SXQueue so that later queue refreshes target
 			// this machine.
 			BoardSXScript.mBoardSXScript.SXQueue(idRun, idWait, 4);
-			FastFinishScript.mFinish.setObj(base.transform.gameObject, 4);
+			FastFinishScript.mFinish.setObj(transform.gameObject, 4);
 			BoardSXScript.mBoardSXScript.transform.gameObject.SetActive(true);
-			BoardSXScript.mBoardSXScript.transform.localPosition = base.transform.localPosition + new Vector3(5f, -1.5f, 0f);
+			BoardSXScript.mBoardSXScript.transform.localPosition = transform.localPosition + new Vector3(5f, -1.5f, 0f);
 			isClick = true;
 			TimerScript.mTime.transform.gameObject.SetActive(true);
-			TimerScript.mTime.setText(base.transform.position + new Vector3(-0.35f, -0.4f, 0f), tCL);
+			TimerScript.mTime.setText(transform.position + new Vector3(-0.35f, -0.4f, 0f), tCL);
 		}
 	}
 
