@@ -24,14 +24,14 @@ public class ItemMay1Script : MonoBehaviour {
 	public void setId(int id, int type){
 		if(id == -2){
 			// Hidden slots are left as they were; their child objects are not changed.
-			gameObject.transform.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else{
 			if(id == -1){
 				setEmpty();
 			}
 			else{
-				gameObject.transform.gameObject.SetActive(true);
+				gameObject.SetActive(true);
 				// An unknown type leaves the slot active but keeps whatever was displayed before.
 				switch(type){
 				case 0:
@@ -66,7 +66,7 @@ public class ItemMay1Script : MonoBehaviour {
 	}
 
 	public void setEmpty(){
-		gameObject.transform.gameObject.SetActive(true);
+		gameObject.SetActive(true);
         image.SetActive(false);
         morong.SetActive(false);
         empty.SetActive(true);
@@ -90,7 +90,7 @@ public class ItemMay1Script : MonoBehaviour {
 	/// </summary>
 	public void setNotOpen(GameObject obj, int t){
 		morong.GetComponent<MoRongScript>().setObj(obj, t);
-		gameObject.transform.gameObject.SetActive(true);
+		gameObject.SetActive(true);
         image.SetActive(false);
         morong.SetActive(true);
         empty.SetActive(false);

@@ -36,14 +36,14 @@ public class ItemMayScript : MonoBehaviour {
 		// Same id rules as ItemMay1Script: -2 hides the slot, -1 shows it empty, and any other id
 		// indexes the sprite list for the type.
 		if(id == -2){
-            gameObject.transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
 		}
 		else{
 			if(id == -1){
 				setEmpty();
 			}
 			else{
-				gameObject.transform.gameObject.SetActive(true);
+				gameObject.SetActive(true);
 				switch(type){
 				case 0:
 					setRun(ThuHoachScript.ListThuHoach.ThucAnSprites[id]);
@@ -77,7 +77,7 @@ public class ItemMayScript : MonoBehaviour {
 	}
 
 	public void setEmpty(){
-		gameObject.transform.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		image.SetActive(false);
         morong.SetActive(false);
         empty.SetActive(true);
