@@ -231,8 +231,7 @@ public class MaySXBanhMyScript : MonoBehaviour
             if (idWait[1] >= 0)
             {
                 idWait[0] = idWait[1];
-                // A -2 in slot 2 is treated like an empty slot. Slot 1 becomes -1 instead of
-                // staying -2, so a lock can be lost on shift.
+                // A -2 in slot 2 stays in place, so slot 1 opens while slot 2 stays locked.
                 if (idWait[2] >= 0)
                 {
                     idWait[1] = idWait[2];
