@@ -126,8 +126,6 @@ public class MaySXBapRangScript : MonoBehaviour
 			if (BoardSXScript.mBoardSXScript.objMayMoc == gameObject)
 				TimerScript.mTime.transform.gameObject.SetActive (false);
 		}
-		if (Input.GetKeyDown (KeyCode.Escape)) {
-		}
 	}
 
 	/// <summary>
@@ -147,8 +145,7 @@ public class MaySXBapRangScript : MonoBehaviour
 
 	/// <summary>
 	/// Completes the running product and pulls the next queued id forward. The slot it frees
-	/// becomes -1 (open), so a slot that was locked at -2 is unlocked once the queue drains past
-	/// it.
+	/// becomes -1 (open); a locked slot (-2) stays locked.
 	/// </summary>
 	public void check ()
 	{

@@ -66,21 +66,21 @@ public class MaySXDuong : MonoBehaviour {
         {
             isAdd = false;
             Bottom.GetComponent<ChuongScript>().isAddNew = false;
-            string[] id = t.Split('#');
+            string[] d = t.Split('#');
             // A negative idRun means the machine was idle when saved, so the running animation is
             // not restarted.
-            idRun = int.Parse(id[0]);
+            idRun = int.Parse(d[0]);
             if (idRun >= 0)
             {
                 mAni = transform.GetComponent<Animator>();
                 mAni.SetBool("isRun",true);
             }
-            string[] s = id[1].Split(':');
+            string[] s = d[1].Split(':');
             idWait[0] = int.Parse(s[0]);
             idWait[1] = int.Parse(s[1]);
             idWait[2] = int.Parse(s[2]);
-            timeBg = double.Parse(id[2]);
-            s = id[3].Split(':');
+            timeBg = double.Parse(d[2]);
+            s = d[3].Split(':');
             // At most three counts are read. A fourth value in the string would index past the
             // thuhoach array.
             for (int i = 0; i < s.Length; i++)
@@ -89,7 +89,7 @@ public class MaySXDuong : MonoBehaviour {
             }
             // Shows or hides the finished-goods icons so they match the restored counts.
             setThuHoach();
-            s = id[4].Split(':');
+            s = d[4].Split(':');
             transform.position = new Vector3(float.Parse(s[0]), float.Parse(s[1]), float.Parse(s[2]));
         }
     }
