@@ -22,8 +22,8 @@ public class AnimalCoteScript : MonoBehaviour
     void Start()
     {
         // Depth follows height, z = y / _x. For example, with _x = 10 a pen at y = 4 gets z = 0.4.
-        float x = transform.position.y / MainCameraScript._x;
-        transform.position += new Vector3(0, 0, x - transform.position.z);
+        float z = transform.position.y / MainCameraScript._x;
+        transform.position += new Vector3(0, 0, z - transform.position.z);
     }
 
     /// <summary>

@@ -65,7 +65,7 @@ public class CayLauNamScript : MonoBehaviour
 			} else {
 				gameObject.transform.GetComponent<SpriteRenderer> ().sprite = listSprite [2];
 			}
-			//HÃ¡i trá»¥m
+			//Hái trụm
 			if (num >= numTH) {
 				isDie = true;
 				gameObject.transform.GetComponent<SpriteRenderer> ().sprite = listSprite [3];

@@ -51,10 +51,10 @@ public class CayNhoScript:MonoBehaviour{
 			// one ever exists as a child. It stays hidden until setRiuRun shows it.
 			if (Cua1 == null) {
 				print("Chat cay======================1");
-				GameObject shop = Instantiate(Riu, transform.position+new Vector3(0,-0.65F,0f),Quaternion.identity) as GameObject ;
-				shop.transform.parent = this.transform;
-				shop.transform.GetChild(0).gameObject.GetComponent<Renderer>().sortingOrder=Than.GetComponent<Renderer>().sortingOrder;
-				Cua1=shop;
+				GameObject riu = Instantiate(Riu, transform.position+new Vector3(0,-0.65F,0f),Quaternion.identity) as GameObject ;
+				riu.transform.parent = this.transform;
+				riu.transform.GetChild(0).gameObject.GetComponent<Renderer>().sortingOrder=Than.GetComponent<Renderer>().sortingOrder;
+				Cua1=riu;
 				Cua1.transform.parent = this.transform;
 				aniCua = Cua1.GetComponentInChildren<Animator> ();
 				Cua1.SetActive (false);
@@ -62,10 +62,10 @@ public class CayNhoScript:MonoBehaviour{
 			} else {
 				Destroy(Cua1);
 				print("Chat cay======================2");
-				GameObject shop = Instantiate(Riu, transform.position+new Vector3(0,-0.65F,0f),Quaternion.identity) as GameObject ;
-				shop.transform.parent = this.transform;
-				shop.transform.GetChild(0).gameObject.GetComponent<Renderer>().sortingOrder=Than.GetComponent<Renderer>().sortingOrder;
-				Cua1=shop;
+				GameObject riu = Instantiate(Riu, transform.position+new Vector3(0,-0.65F,0f),Quaternion.identity) as GameObject ;
+				riu.transform.parent = this.transform;
+				riu.transform.GetChild(0).gameObject.GetComponent<Renderer>().sortingOrder=Than.GetComponent<Renderer>().sortingOrder;
+				Cua1=riu;
 				Cua1.transform.parent = this.transform;
 				aniCua = Cua1.GetComponentInChildren<Animator> ();
 				Cua1.SetActive (false);

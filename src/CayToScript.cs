@@ -46,10 +46,10 @@ public class CayToScript:MonoBehaviour{
 			
 			// Unlike the small tree, the saw is created only once and reused on later clicks.
 			if (Cua1 == null) {
-				GameObject shop = Instantiate(Cua, transform.position+new Vector3(0,-0.09F,0f),Quaternion.identity) as GameObject ;
-				shop.transform.parent = this.transform;
-				shop.transform.GetChild(0).gameObject.GetComponent<Renderer>().sortingOrder=Than.GetComponent<Renderer>().sortingOrder;
-				Cua1=shop;
+				GameObject cua = Instantiate(Cua, transform.position+new Vector3(0,-0.09F,0f),Quaternion.identity) as GameObject ;
+				cua.transform.parent = this.transform;
+				cua.transform.GetChild(0).gameObject.GetComponent<Renderer>().sortingOrder=Than.GetComponent<Renderer>().sortingOrder;
+				Cua1=cua;
 				Cua1.transform.parent = this.transform;
 				aniCua = Cua1.GetComponentInChildren<Animator> ();
 				Cua1.SetActive (false);

@@ -69,8 +69,8 @@ public class ChuongScript : MonoBehaviour
         {
             // The col.tag != "cote" check can never fail inside this branch, because col's tag is
             // already "bottom" or "soil".
-            if (gameObject.transform.gameObject != col && col.tag != "cote"
-                && gameObject.transform.gameObject.tag != "animal")
+            if (gameObject != col && col.tag != "cote"
+                && gameObject.tag != "animal")
             {
                 isVaCham = false;
                 return;
@@ -78,7 +78,7 @@ public class ChuongScript : MonoBehaviour
         }
         // An animal counts as overlapping only a pen whose ID matches its own. Leaving that pen
         // clears the flag. Leaving any other collider leaves the flag unchanged.
-        if (parent.gameObject.tag == "animal"  && gameObject.transform.gameObject != col 
+        if (parent.gameObject.tag == "animal"  && gameObject != col 
             && col.tag == "cote"
             && gameObject.transform.GetComponent<AnimalScript>().ID == col.GetComponent<AnimalCoteScript>().ID)
         {
@@ -93,8 +93,8 @@ public class ChuongScript : MonoBehaviour
         // remain.
         if (col.tag == "bottom" || col.tag == "soil")
         {
-            if (gameObject.transform.gameObject != col && col.tag != "cote"
-                && gameObject.transform.gameObject.tag != "animal")
+            if (gameObject != col && col.tag != "cote"
+                && gameObject.tag != "animal")
             {
                 isVaCham = true;
                 return;
@@ -103,7 +103,7 @@ public class ChuongScript : MonoBehaviour
         
         // colObj holds the last matching pen so OnMouseUp can add the animal to that pen. It stays
         // null if no matching pen was ever touched.
-        if (parent.gameObject.tag == "animal" && gameObject.transform.gameObject != col
+        if (parent.gameObject.tag == "animal" && gameObject != col
             && col.tag == "cote"
             && gameObject.transform.GetComponent<AnimalScript>().ID == col.GetComponent<AnimalCoteScript>().ID)
 	    {

@@ -5,8 +5,8 @@ public class DaNhoScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Z is offset by height so rocks lower on screen draw in front of higher ones.
-		float _x=this.transform.position.y/MainCameraScript._x;
-		this.transform.position+=new Vector3(0,0,_x);
+		float z=this.transform.position.y/MainCameraScript._x;
+		this.transform.position+=new Vector3(0,0,z);
 	}
 	
 	// Update is called once per frame
@@ -15,7 +15,7 @@ public class DaNhoScript : MonoBehaviour {
 	}
 	void OnMouseDown(){
 		if (MainCameraScript.isClick&&!MainCameraScript.isMove&&!MainCameraScript.IsFirst) {
-			BoardTHScript.mBoardTH.gameObject.transform.gameObject.SetActive (true);
+			BoardTHScript.mBoardTH.gameObject.SetActive (true);
 			BoardTHScript.mBoardTH.gameObject.transform.localPosition = transform.position + new Vector3 (-0.7f, -0.2f, 0f);
 			BoardTHScript.mBoardTH.PhaDaNho (this.gameObject);
 		}

@@ -4,8 +4,8 @@ public class DaScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	// Same depth ordering by Y as for the small rock.
-	float _x=this.transform.position.y/MainCameraScript._x;
-	this.transform.position+=new Vector3(0,0,_x);
+	float z=this.transform.position.y/MainCameraScript._x;
+	this.transform.position+=new Vector3(0,0,z);
 	}
 	
 	// Update is called once per frame

@@ -156,24 +156,24 @@ public class DatScript : MonoBehaviour {
 			BoardSXScript.mBoardSXScript.gameObject.SetActive(true);
 			BoardSXScript.mBoardSXScript.PlantCrop();
 			BoardSXScript.mBoardSXScript.type=0;
-			BoardSXScript.mBoardSXScript.gameObject.transform.gameObject.SetActive(true);
+			BoardSXScript.mBoardSXScript.gameObject.SetActive(true);
 			BoardSXScript.mBoardSXScript.transform.localPosition=this.transform.localPosition+new Vector3(5f,-1.5f,-1f);
 		}else if(this.Crop!=null&&this.Crop.GetComponent<CropScript>().isHarv){
 				if(MainCameraScript.IsFirst&&MainCameraScript.HDSoil){
 					ArrowScript.mArrow.SetPos(this.transform.position-new Vector3(0.83f,-1.74f,0));
 				}
-				BoardTHScript.mBoardTH.gameObject.transform.gameObject.SetActive(true);
+				BoardTHScript.mBoardTH.gameObject.SetActive(true);
 				BoardTHScript.mBoardTH.gameObject.transform.localPosition=this.transform.localPosition+new Vector3(-0.7f,0,0);
 				BoardTHScript.mBoardTH.THCay(this.gameObject);
 			}else if(this.Crop!=null){
 				if(!MainCameraScript.IsFirst){
 					if(MainCameraScript.isWater){
-						BoardTHScript.mBoardTH.gameObject.transform.gameObject.SetActive(true);
+						BoardTHScript.mBoardTH.gameObject.SetActive(true);
 						BoardTHScript.mBoardTH.gameObject.transform.localPosition=this.transform.localPosition+new Vector3(-0.7f,0,0);
 						BoardTHScript.mBoardTH.Water();
 					}
 				}
-				TimerScript.mTime.gameObject.transform.gameObject.SetActive(true);
+				TimerScript.mTime.gameObject.SetActive(true);
 				TimerScript.mTime.setText(this.transform.position,Crop.GetComponent<CropScript>().tCL);
 		}
 		}

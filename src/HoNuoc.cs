@@ -5,8 +5,8 @@ public class HoNuoc : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Sets z from y so objects lower on screen are drawn in front; _x is the scale divisor.
-		float y = transform.position.y / MainCameraScript._x;
-		gameObject.transform.position += new Vector3(0f, 0f, y);
+		float z = transform.position.y / MainCameraScript._x;
+		gameObject.transform.position += new Vector3(0f, 0f, z);
 	}
 	
 	// Update is called once per frame

@@ -21,7 +21,7 @@ public class ListVatCanScript : MonoBehaviour {
 		if (content != null && content != string.Empty) {
 			v = content.Split(':');
 			for(int i = 0; i < v.Length; i++){
-				value[i].SetActive(v[i] == "0"?false:true);
+				value[i].SetActive(v[i] != "0");
 			}
 		} else {
 			saveContent.Substring(0,saveContent.Length - 1);
