@@ -4,8 +4,6 @@ using UnityEngine;
 /// Close button for the warehouse panel.
 /// </summary>
 public class KhoCloseScript : MonoBehaviour {
-	public KhoCloseScript() {
-	}
 	// Use this for initialization
 	void Start () {
 	

@@ -7,8 +7,6 @@ using System.Collections.Generic;
 public class ListAnimalCoteScript : MonoBehaviour {
 	public static ListAnimalCoteScript mList;
 	public GameObject CoteBg;
-	public ListAnimalCoteScript() {
-	}
 	/// <summary>
 	/// The list is static, so it persists across scene reloads unless it is cleared.
 	/// </summary>

@@ -8,8 +8,6 @@ using System.Collections.Generic;
 public class ListCayLNScript : MonoBehaviour {
 	public GameObject prefMay;
 	public static ListCayLNScript mList;
-	public ListCayLNScript() {
-	}
 	public static List<GameObject> ListMay = new List<GameObject>();
 	void Awake(){
 		mList=this;

@@ -8,8 +8,6 @@ public class ListCropScript : MonoBehaviour {
 
 	public GameObject[] Crops;
 	public static ListCropScript ListCrop;
-	public ListCropScript() {
-	}
 	void Awake(){
 		ListCrop=this;
 	}

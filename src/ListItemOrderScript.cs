@@ -15,8 +15,6 @@ public class ListItemOrderScript : MonoBehaviour {
 	/// Reset to true before the slots are filled; the slot scripts may clear it.
 	/// </summary>
 	public bool isEnough=true;
-	public ListItemOrderScript() {
-	}
 	void Awake(){
 		mList=this;
 	}

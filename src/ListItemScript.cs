@@ -7,8 +7,6 @@ public class ListItemScript : MonoBehaviour {
 	Vector3 oldPos;
 	Vector3 newPos;
 	// Use this for initialization
-	public ListItemScript() {
-	}
 	void Start () {
 	}
 	

@@ -8,8 +8,6 @@ public class ListSoilScript : MonoBehaviour {
 	public static ListSoilScript mList;
 	public GameObject prefMay;
 	public List<GameObject> ListSoilBg;
-	public ListSoilScript() {
-	}
 	public static List<GameObject> ListMay = new List<GameObject>();
 	void Awake(){
 		mList=this;
