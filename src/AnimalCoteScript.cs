@@ -21,8 +21,8 @@ public class AnimalCoteScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Depth follows height, z = y / _x. For example, with _x = 10 a pen at y = 4 gets z = 0.4.
-        float z = transform.position.y / MainCameraScript._x;
+        // Depth follows height, z = y / MapHalfHeight. For example, with MapHalfHeight = 10 a pen at y = 4 gets z = 0.4.
+        float z = transform.position.y / MainCameraScript.MapHalfHeight;
         transform.position += new Vector3(0, 0, z - transform.position.z);
     }
 

@@ -169,7 +169,7 @@ public class CayLauNamScript : MonoBehaviour
 	void OnMouseUp(){
 		if (isAdd || MainCameraScript.isMove) {
 			//			//Check Pos in Camera HERE===================	
-			float zk=this.transform.position.y/(MainCameraScript._x);
+			float zk=this.transform.position.y/(MainCameraScript.MapHalfHeight);
 			this.transform.position=this.transform.position+new Vector3(0F,0F,zk-this.transform.position.z);
 			gameObject.transform.GetComponentInChildren<ChuongScript> ().CayLauNamUp ();
 			
@@ -182,8 +182,8 @@ public class CayLauNamScript : MonoBehaviour
 	void OnMouseDrag(){
 		// The camera pan limits grow as the view zooms in: 1.68 times the margin horizontally and
 		// the plain margin vertically.
-		tl_w = (MainCameraScript._x - Camera.main.orthographicSize)*1.68f;
-		tl_h = MainCameraScript._x - Camera.main.orthographicSize;
+		tl_w = (MainCameraScript.MapHalfHeight - Camera.main.orthographicSize)*1.68f;
+		tl_h = MainCameraScript.MapHalfHeight - Camera.main.orthographicSize;
 		if (isAdd || MainCameraScript.isMove) {
 			newPos=Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			transform.localPosition+=newPos-oldPos;	

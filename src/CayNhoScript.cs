@@ -16,7 +16,7 @@ public class CayNhoScript:MonoBehaviour{
 	void Start()
 	{
 		//		//Check Pos in Camera HERE===================	
-		float zk=this.transform.position.y/(MainCameraScript._x);
+		float zk=this.transform.position.y/(MainCameraScript.MapHalfHeight);
 		// Depth follows y the same way as on a placed tree, so sorting stays consistent.
 		gameObject.transform.position+=new Vector3(0F,0F,zk);
 	}

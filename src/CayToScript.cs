@@ -16,7 +16,7 @@ public class CayToScript:MonoBehaviour{
 	void Start()
 	{
 		//		//Check Pos in Camera HERE===================	
-		float zk=this.transform.position.y/(MainCameraScript._x);
+		float zk=this.transform.position.y/(MainCameraScript.MapHalfHeight);
 		gameObject.transform.position+=new Vector3(0F,0F,zk);
 	}
 	

@@ -49,9 +49,9 @@ public class ChuongScript : MonoBehaviour
 		if (!isAddNew)
 		{
 			// Items already on the map get a depth from their height. Dividing y by
-			// MainCameraScript._x gives z, so for example y = 4 with _x = 8 yields z = 0.5. A
+			// MainCameraScript.MapHalfHeight gives z, so for example y = 4 with MapHalfHeight = 8 yields z = 0.5. A
 			// larger y gets a larger z, which draws behind lower items.
-			z = parent.transform.position.y/MainCameraScript._x;
+			z = parent.transform.position.y/MainCameraScript.MapHalfHeight;
 		}
 		// Only z changes here. The delta form leaves x and y as they are.
 		parent.transform.position += new Vector3(0, 0, z - parent.transform.position.z);
@@ -270,7 +270,7 @@ public class ChuongScript : MonoBehaviour
         // always matches where it landed.
         float z;
 
-        z = parent.transform.position.y/MainCameraScript._x;
+        z = parent.transform.position.y/MainCameraScript.MapHalfHeight;
         parent.transform.position += new Vector3(0, 0, z - parent.transform.position.z);
         MainCameraScript.MoveItem = false;
 	    // Each tagged kind follows the same pattern. While adding or moving, a drop is committed
@@ -577,10 +577,10 @@ public class ChuongScript : MonoBehaviour
     }
 	void OnMouseDrag()
 	{
-        // Camera pan limits shrink as the view zooms out. With _x = 8 and orthographicSize 5, tl_h
+        // Camera pan limits shrink as the view zooms out. With MapHalfHeight = 8 and orthographicSize 5, tl_h
         // = 3 and tl_w = 1.68 × 3 ≈ 5.04.
-        tl_w = 1.68f * (MainCameraScript._x - Camera.main.orthographicSize);
-        tl_h = (MainCameraScript._x - Camera.main.orthographicSize);
+        tl_w = 1.68f * (MainCameraScript.MapHalfHeight - Camera.main.orthographicSize);
+        tl_h = (MainCameraScript.MapHalfHeight - Camera.main.orthographicSize);
 
 
         // Only items being placed or moved follow the cursor. Others just refresh the limits.

@@ -116,8 +116,8 @@ public class CloseShopScript : MonoBehaviour {
 	void OnDrag (Vector2 delta){
 		if(!MainCameraScript.isAddNew&&!MainCameraScript.MoveItem&&MainCameraScript.isClick&&!isMul&&!MainCameraScript.IsFirst){
 			//Tinh giá trị cho max khi kéo camera
-			tl_w=1.68f*(15.5f-Camera.main.orthographicSize);
-			tl_h=15.5f-Camera.main.orthographicSize;
+			tl_w=1.68f*(MainCameraScript.MapHalfHeight-Camera.main.orthographicSize);
+			tl_h=MainCameraScript.MapHalfHeight-Camera.main.orthographicSize;
 			if(Camera.main.orthographicSize>=5){
 				// tl is a piecewise-linear divisor from screen pixels to world units. It rises
 				// from 34 at size 5.5 to 95 at size 2, so a drag moves the camera less when zoomed

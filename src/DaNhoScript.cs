@@ -5,7 +5,7 @@ public class DaNhoScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Z is offset by height so rocks lower on screen draw in front of higher ones.
-		float z=this.transform.position.y/MainCameraScript._x;
+		float z=this.transform.position.y/MainCameraScript.MapHalfHeight;
 		this.transform.position+=new Vector3(0,0,z);
 	}
 	

@@ -4,7 +4,7 @@ public class DaScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	// Same depth ordering by Y as for the small rock.
-	float z=this.transform.position.y/MainCameraScript._x;
+	float z=this.transform.position.y/MainCameraScript.MapHalfHeight;
 	this.transform.position+=new Vector3(0,0,z);
 	}
 	

@@ -4,8 +4,8 @@ public class HoNuoc : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Sets z from y so objects lower on screen are drawn in front; _x is the scale divisor.
-		float z = transform.position.y / MainCameraScript._x;
+		// Sets z from y so objects lower on screen are drawn in front; MapHalfHeight is the scale divisor.
+		float z = transform.position.y / MainCameraScript.MapHalfHeight;
 		gameObject.transform.position += new Vector3(0f, 0f, z);
 	}
 	

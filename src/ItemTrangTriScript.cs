@@ -76,8 +76,8 @@ public class ItemTrangTriScript : MonoBehaviour {
 	void OnMouseUp(){
 		if(isAdd||MainCameraScript.isMove){
 			// Depth is taken from height, so items lower on screen get a smaller z; e.g. y=3 with
-			// _x=10 gives z=0.3.
-			float pz=transform.position.y/MainCameraScript._x;
+			// MapHalfHeight=10 gives z=0.3.
+			float pz=transform.position.y/MainCameraScript.MapHalfHeight;
 			
 			BaadTrangTriScript.mBoard.gameObject.SetActive(true);
 			BaadTrangTriScript.mBoard.transform.position = transform.position;
@@ -94,8 +94,8 @@ public class ItemTrangTriScript : MonoBehaviour {
 	void OnMouseDrag(){
 		// Pan limits grow as the camera zooms in; 1.68 scales the horizontal limit against the
 		// vertical one.
-		tl_w=1.68f*(MainCameraScript._x - Camera.main.orthographicSize);
-		tl_h=MainCameraScript._x - Camera.main.orthographicSize;
+		tl_w=1.68f*(MainCameraScript.MapHalfHeight - Camera.main.orthographicSize);
+		tl_h=MainCameraScript.MapHalfHeight - Camera.main.orthographicSize;
 		
 		if(MainCameraScript.isMove||isAdd){
 			BaadTrangTriScript.mBoard.gameObject.SetActive(false);

@@ -25,7 +25,7 @@ public class OpenKho1Script : MonoBehaviour {
 	void Start () {
 		// Depth follows y, so lower buildings draw in front. A saved position then replaces the
 		// whole vector, z included.
-		float z = transform.position.y / MainCameraScript._x ;
+		float z = transform.position.y / MainCameraScript.MapHalfHeight ;
 		transform.position = transform.position + new Vector3 (0, 0, z - transform.position.z);
 
 		string data = PlayerPrefs.GetString ("Kho1");
@@ -65,17 +65,17 @@ public class OpenKho1Script : MonoBehaviour {
 			MainCameraScript.isClick = true;
 			MainCameraScript.MoveItem = false;
 			// z is set again after the drop so the depth order matches the new y.
-			float z = transform.position.y / MainCameraScript._x ;
+			float z = transform.position.y / MainCameraScript.MapHalfHeight ;
 			transform.position = transform.position + new Vector3 (0, 0, z - transform.position.z);
 				
 			transform.GetComponentInChildren<ChuongScript> ().KhoUp ();
 		}
 	}
 	void OnMouseDrag(){
-		// The camera pan limits scale with the zoom room left: tl_w = 1.68 * (_x - size). With _x
+		// The camera pan limits scale with the zoom room left: tl_w = 1.68 * (MapHalfHeight - size). With MapHalfHeight
 		// 10 and size 6, x is held within ±6.72 and y within ±4.
-		tl_w = 1.68f*(MainCameraScript._x-Camera.main.orthographicSize);
-		tl_h = MainCameraScript._x-Camera.main.orthographicSize;
+		tl_w = 1.68f*(MainCameraScript.MapHalfHeight-Camera.main.orthographicSize);
+		tl_h = MainCameraScript.MapHalfHeight-Camera.main.orthographicSize;
 		if (MainCameraScript.isMove) {
 			newPos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			Vector3 move = newPos - oldPos;
