@@ -97,9 +97,9 @@ public class CloseShopScript : MonoBehaviour {
 			MainCameraScript.isBoardAni=true;
 		}
 		if(MainCameraScript.isBoardTT){
-			BaadTrangTriScript.mBoard.gameObject.transform.gameObject.SetActive(false);
+			BoardTrangTriScript.mBoard.gameObject.transform.gameObject.SetActive(false);
 			MainCameraScript.isBoardTT=false;
-		}else if(BaadTrangTriScript.mBoard!=null&&BaadTrangTriScript.mBoard.gameObject.transform.gameObject.activeInHierarchy){
+		}else if(BoardTrangTriScript.mBoard!=null&&BoardTrangTriScript.mBoard.gameObject.transform.gameObject.activeInHierarchy){
 			MainCameraScript.isBoardTT=true;
 		}
 		if(MainCameraScript.isTimer){
@@ -162,7 +162,7 @@ public class CloseShopScript : MonoBehaviour {
 
 			BoardTHScript.mBoardTH.gameObject.transform.gameObject.SetActive(false);
 			BoardAnimalScript.mBoard.Trans.gameObject.SetActive(false);
-			BaadTrangTriScript.mBoard.gameObject.transform.gameObject.SetActive(false);
+			BoardTrangTriScript.mBoard.gameObject.transform.gameObject.SetActive(false);
 			TimerScript.mTime.gameObject.transform.gameObject.SetActive(false);
 		}
 	}

@@ -79,9 +79,9 @@ public class ItemTrangTriScript : MonoBehaviour {
 			// MapHalfHeight=10 gives z=0.3.
 			float pz=transform.position.y/MainCameraScript.MapHalfHeight;
 			
-			BaadTrangTriScript.mBoard.gameObject.SetActive(true);
-			BaadTrangTriScript.mBoard.transform.position = transform.position;
-			BaadTrangTriScript.mBoard.SetObj(gameObject);
+			BoardTrangTriScript.mBoard.gameObject.SetActive(true);
+			BoardTrangTriScript.mBoard.transform.position = transform.position;
+			BoardTrangTriScript.mBoard.SetObj(gameObject);
 			transform.position += new Vector3(0, 0, pz-transform.position.z);
 			MainCameraScript.MoveItem=false;
 			transform.GetComponentInChildren<ChuongScript>().TrangTriUp();
@@ -98,7 +98,7 @@ public class ItemTrangTriScript : MonoBehaviour {
 		tl_h=MainCameraScript.MapHalfHeight - Camera.main.orthographicSize;
 		
 		if(MainCameraScript.isMove||isAdd){
-			BaadTrangTriScript.mBoard.gameObject.SetActive(false);
+			BoardTrangTriScript.mBoard.gameObject.SetActive(false);
 			newPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			transform.localPosition += (newPos - oldPos);
 			oldPos = newPos;

@@ -15,6 +15,6 @@ public class RotationScript : MonoBehaviour {
 	
 	}
 	void OnMouseDown(){
-		BaadTrangTriScript.mBoard.ClickRotation ();
+		BoardTrangTriScript.mBoard.ClickRotation ();
 	}
 }

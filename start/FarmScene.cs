@@ -122,7 +122,7 @@ namespace FarmStart
 			Anim(xeVe, "mState", 1, Designer.TruckSeconds, (Action<GameObject>)(go => go.transform.position = park), "mState", 1, Designer.TruckSeconds, "setVe",
 				"mState", 2, 0f, (Action<GameObject>)(go => go.transform.position = park), "mState", 0, 0f, (Action<GameObject>)(go => go.transform.position = away));
 			XeVeScript xeVeScript = xeVe.AddComponent<XeVeScript>();
-			Spr("BangTin", null, 3.5f, -3f, "notice board").AddComponent<BnagTinScript>();
+			Spr("BangTin", null, 3.5f, -3f, "notice board").AddComponent<BangTinScript>();
 
 			GameObject vatCan = Obj("VatCan");
 			vatCan.AddComponent<ListVatCanScript>();
@@ -149,10 +149,10 @@ namespace FarmStart
 			GameObject hand = BoardItem("Hand", boardAnimal.transform, 0.9f, 0, "hand");
 			hand.GetComponent<VatPhamScript>().strTag = "bantay";
 			boardAnimal.With<BoardAnimalScript>(b => { b.ThucAn = feed; b.BanTay = hand; });
-			GameObject baad = Obj("BaadTrangTri");
-			baad.AddComponent<BaadTrangTriScript>();
-			Spr("Rotate", baad.transform, -0.5f, 0.8f, "rotate").AddComponent<RotationScript>();
-			Spr("Remove", baad.transform, 0.5f, 0.8f, "sell").AddComponent<RemoveScript>();
+			GameObject boardTT = Obj("BoardTrangTri");
+			boardTT.AddComponent<BoardTrangTriScript>();
+			Spr("Rotate", boardTT.transform, -0.5f, 0.8f, "rotate").AddComponent<RotationScript>();
+			Spr("Remove", boardTT.transform, 0.5f, 0.8f, "sell").AddComponent<RemoveScript>();
 			Label("Timer", null, 0, 0).AddComponent<TimerScript>();
 
 			// The interface.

@@ -83,20 +83,20 @@ namespace Farm.Tests
 			GameObject deco = Game.Obj("Decoration0");
 			Assert.Equal(2000 - 20, MC.COIN);
 			Assert.Contains(deco, TrangTriScript.ListMay);
-			g.Do("tap BaadTrangTri/Rotate", "wait 0.4");
+			g.Do("tap BoardTrangTri/Rotate", "wait 0.4");
 			Assert.Equal(1f, deco.transform.localScale.x);
-			g.Do("tap BaadTrangTri/Remove", "wait 0.1");
+			g.Do("tap BoardTrangTri/Remove", "wait 0.1");
 			Assert.Equal(2000 - 20 + 16, MC.COIN);
 			Assert.DoesNotContain(deco, TrangTriScript.ListMay);
 			Assert.Null(Game.Maybe("Decoration0"));
 
-			g.Do("tap BtnShop", "wait 0.5", "tap Shop/Tab5", "tap ListTrangTri/ShopItem[1]", "wait 0.5", "drag Decoration0 1 -1", "tap BaadTrangTri/Rotate", "wait 0.4");
+			g.Do("tap BtnShop", "wait 0.5", "tap Shop/Tab5", "tap ListTrangTri/ShopItem[1]", "wait 0.5", "drag Decoration0 1 -1", "tap BoardTrangTri/Rotate", "wait 0.4");
 			Assert.Equal(-1f, Game.Obj("Decoration0").transform.localScale.x);
 			MC.SaveData();
 			g.Do("tap BtnMove", "tap Decoration0", "drag Decoration0 1 -1.5");
 			Assert.Equal(2000 - 20 + 16 - 20, MC.COIN);
 			Assert.Single(TrangTriScript.ListMay);
-			g.Do("tap BaadTrangTri/Remove", "wait 0.1");
+			g.Do("tap BoardTrangTri/Remove", "wait 0.1");
 			MC.SaveData();
 			g.Restart();
 			Assert.Equal(2000 - 20 + 16 - 20 + 16, MC.COIN);

@@ -3,9 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Decoration edit panel. It hides itself in Start, after Awake has registered the static handle.
 /// </summary>
-public class BaadTrangTriScript : MonoBehaviour
+public class BoardTrangTriScript : MonoBehaviour
 {
-    public static BaadTrangTriScript mBoard;
+    public static BoardTrangTriScript mBoard;
     private GameObject trangTri;
 
     void Awake()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BnagTinScript : MonoBehaviour
+public class BangTinScript : MonoBehaviour
 {
     /// <summary>
     /// Opens the order board only when the camera allows clicks, is not dragging, and IsFirst is
