@@ -78,16 +78,16 @@ public class CloseShopScript : MonoBehaviour {
 		}
 		if(MainCameraScript.isBoardSX){
 			BoardSXScript.mBoardSXScript.objMayMoc=null;
-			BoardSXScript.mBoardSXScript.gameObject.transform.gameObject.SetActive(false);
+			BoardSXScript.mBoardSXScript.gameObject.SetActive(false);
 			BoardSXScript.mBoardSXScript.oldType=-1;
 			MainCameraScript.isBoardSX=false;
-		}else if(BoardSXScript.mBoardSXScript!=null&&BoardSXScript.mBoardSXScript.gameObject.transform.gameObject.activeInHierarchy){
+		}else if(BoardSXScript.mBoardSXScript!=null&&BoardSXScript.mBoardSXScript.gameObject.activeInHierarchy){
 			MainCameraScript.isBoardSX=true;
 		}
 		if(MainCameraScript.isBoardTH){
-			BoardTHScript.mBoardTH.gameObject.transform.gameObject.SetActive(false);
+			BoardTHScript.mBoardTH.gameObject.SetActive(false);
 			MainCameraScript.isBoardTH=false;
-		}else if(BoardTHScript.mBoardTH!=null&&BoardTHScript.mBoardTH.gameObject.transform.gameObject.activeInHierarchy){
+		}else if(BoardTHScript.mBoardTH!=null&&BoardTHScript.mBoardTH.gameObject.activeInHierarchy){
 			MainCameraScript.isBoardTH=true;
 		}
 		if(MainCameraScript.isBoardAni){
@@ -97,15 +97,15 @@ public class CloseShopScript : MonoBehaviour {
 			MainCameraScript.isBoardAni=true;
 		}
 		if(MainCameraScript.isBoardTT){
-			BoardTrangTriScript.mBoard.gameObject.transform.gameObject.SetActive(false);
+			BoardTrangTriScript.mBoard.gameObject.SetActive(false);
 			MainCameraScript.isBoardTT=false;
-		}else if(BoardTrangTriScript.mBoard!=null&&BoardTrangTriScript.mBoard.gameObject.transform.gameObject.activeInHierarchy){
+		}else if(BoardTrangTriScript.mBoard!=null&&BoardTrangTriScript.mBoard.gameObject.activeInHierarchy){
 			MainCameraScript.isBoardTT=true;
 		}
 		if(MainCameraScript.isTimer){
-			TimerScript.mTime.gameObject.transform.gameObject.SetActive(false);
+			TimerScript.mTime.gameObject.SetActive(false);
 			MainCameraScript.isTimer=false;
-		}else if(TimerScript.mTime!=null&&TimerScript.mTime.gameObject.transform.gameObject.activeInHierarchy){
+		}else if(TimerScript.mTime!=null&&TimerScript.mTime.gameObject.activeInHierarchy){
 			MainCameraScript.isTimer=true;
 		}
 	}
@@ -157,13 +157,13 @@ public class CloseShopScript : MonoBehaviour {
 			}
 			//Khi di chuyên camera, tắt toàn bộ UI nhỏ xuống
 			BoardSXScript.mBoardSXScript.objMayMoc=null;
-			BoardSXScript.mBoardSXScript.gameObject.transform.gameObject.SetActive(false);
+			BoardSXScript.mBoardSXScript.gameObject.SetActive(false);
 			BoardSXScript.mBoardSXScript.oldType=-1;
 
-			BoardTHScript.mBoardTH.gameObject.transform.gameObject.SetActive(false);
+			BoardTHScript.mBoardTH.gameObject.SetActive(false);
 			BoardAnimalScript.mBoard.Trans.gameObject.SetActive(false);
-			BoardTrangTriScript.mBoard.gameObject.transform.gameObject.SetActive(false);
-			TimerScript.mTime.gameObject.transform.gameObject.SetActive(false);
+			BoardTrangTriScript.mBoard.gameObject.SetActive(false);
+			TimerScript.mTime.gameObject.SetActive(false);
 		}
 	}
 }

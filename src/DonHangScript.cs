@@ -45,7 +45,7 @@ public class DonHangScript : MonoBehaviour {
 
 		// Start runs once per component, so the ID is appended to the key only one time; a second
 		// call would corrupt the key.
-		key = key + ID + string.Empty;
+		key = key + ID;
 
 		value1 = new int[] { -1, -1, -1 };
 		value2 = new int[] { -1, -1, -1 };
@@ -174,7 +174,7 @@ public class DonHangScript : MonoBehaviour {
 			}
 			else
 			{
-				setValue((int)Random.Range(1, 7));
+				setValue(Random.Range(1, 7));
 			}
 			isChuyen = false;
 		}

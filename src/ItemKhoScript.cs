@@ -23,6 +23,6 @@ public class ItemKhoScript : MonoBehaviour
     public void setValue(Sprite img, string sl)
     {
         image.GetComponent<UI2DSprite>().sprite2D = img;
-        soluong.GetComponent<UILabel>().text = sl.ToString();
+        soluong.GetComponent<UILabel>().text = sl;
     }
 }

@@ -103,32 +103,31 @@ public class ItemTrangTriScript : MonoBehaviour {
 			transform.localPosition += (newPos - oldPos);
 			oldPos = newPos;
 
-			// dx is the half-height of the view and dy is the half-width (half-height times
-			// aspect).
-			float dx=Camera.main.orthographicSize;
-			float dy=dx*Camera.main.aspect;
+			// height and width are the view's half-height and half-width (half-height times aspect).
+			float height=Camera.main.orthographicSize;
+			float width=height*Camera.main.aspect;
 			
 			// Only one edge pans per drag event, in the order left, right, bottom, top, by 0.05
 			// units each time.
-			if(transform.localPosition.x-widthkc < Camera.main.transform.localPosition.x-dy){
+			if(transform.localPosition.x-widthkc < Camera.main.transform.localPosition.x-width){
 				Camera.main.transform.localPosition= new Vector3(Camera.main.transform.localPosition.x-0.05f, Camera.main.transform.localPosition.y, Camera.main.transform.localPosition.z);
 				if(Camera.main.transform.localPosition.x<-tl_w)
 				{
 					Camera.main.transform.localPosition= new Vector3(-tl_w, Camera.main.transform.localPosition.y, Camera.main.transform.localPosition.z);
 				}
-			}else if(transform.localPosition.x+widthkc > Camera.main.transform.localPosition.x+dy){
+			}else if(transform.localPosition.x+widthkc > Camera.main.transform.localPosition.x+width){
 				Camera.main.transform.localPosition= new Vector3(Camera.main.transform.localPosition.x+0.05f, Camera.main.transform.localPosition.y, Camera.main.transform.localPosition.z);
 				if(Camera.main.transform.localPosition.x>tl_w)
 				{
 					Camera.main.transform.localPosition= new Vector3(tl_w, Camera.main.transform.localPosition.y, Camera.main.transform.localPosition.z);
 				}
-			}else if(transform.localPosition.y < Camera.main.transform.localPosition.y-dx){
+			}else if(transform.localPosition.y < Camera.main.transform.localPosition.y-height){
 				Camera.main.transform.localPosition= new Vector3(Camera.main.transform.localPosition.x, Camera.main.transform.localPosition.y-0.05f, Camera.main.transform.localPosition.z);
 				if(Camera.main.transform.localPosition.y<-tl_h)
 				{
 					Camera.main.transform.localPosition= new Vector3(Camera.main.transform.localPosition.x, -tl_h, Camera.main.transform.localPosition.z);
 				}
-			}else if(transform.localPosition.y+2*heightkc > Camera.main.transform.localPosition.y+dx){
+			}else if(transform.localPosition.y+2*heightkc > Camera.main.transform.localPosition.y+height){
 				Camera.main.transform.localPosition= new Vector3(Camera.main.transform.localPosition.x, Camera.main.transform.localPosition.y+0.05f, Camera.main.transform.localPosition.z);
 				if(Camera.main.transform.localPosition.y>tl_h)
 				{

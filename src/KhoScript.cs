@@ -168,8 +168,6 @@ public class KhoScript : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if(Input.GetKeyDown(KeyCode.Escape)){
-		}
 	}
 	public void setKhoIn(){
 		// Disables map clicks while the panel is open; setKhoOut turns them back on.

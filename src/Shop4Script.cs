@@ -14,7 +14,7 @@ public class Shop4Script : MonoBehaviour {
     }
 
     /// <summary>
-    /// Tab 4 button opens the crops list.
+    /// Tab 4 button opens the fruit trees list.
     /// </summary>
     void OnClick() {
         ShopScript.mShop.Item4Click();
