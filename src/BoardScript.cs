@@ -94,8 +94,7 @@ public class BoardScript : MonoBehaviour
         GameObject item = Instantiate(Sprites[itemS.Type], itemS.transform.position, Quaternion.identity) as GameObject;
         item.transform.parent = itemS.transform;
 
-        Item temp = itemS.GetComponent<Item>();
-        temp.ItemChild = item;
+        itemS.ItemChild = item;
     }
 
     void CheckEat()

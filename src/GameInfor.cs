@@ -17,14 +17,14 @@ public class GameInfor : MonoBehaviour
 
     public void UpdateImage()
     {
-        StartCoroutine(WaitAndPrint(2F));
+        StartCoroutine(LoadImage());
     }
 
     /// <summary>
     /// Downloads ImageGame, shows it at full texture size with its pivot at the centre, then scales
     /// it per platform.
     /// </summary>
-    IEnumerator WaitAndPrint(float f)
+    IEnumerator LoadImage()
     {
         WWW www = new WWW(ImageGame);
         yield return www;

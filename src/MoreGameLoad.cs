@@ -17,7 +17,7 @@ public class MoreGameLoad : MonoBehaviour
     {
         // Fixes the camera at a 5:3 aspect (800 / 480 ≈ 1.667), the size named in the Android and
         // Windows Phone requests.
-        Camera.main.GetComponent<Camera>().aspect = 1.6666666f;
+        Camera.main.aspect = 1.6666666f;
         string urlWp = "http://203.0.113.10:8088/tvs/ads?w=480&h=800&prf=window&pid=" + IdAppWp + "&l=1";
         string urlAndroid = "http://ads.example:8088/tvs/ads?w=480&h=800&prf=android&pid=" + IdAppAndroid + "&l=1";
         string urlIos = "http://203.0.113.10:8088/tvs/ads?prf=iphone&pid=" + IdAppIos + "&l=1";

@@ -9,10 +9,6 @@ public class ScaleScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if( Input.touchCount >= 1)
-		{
-			
-		}
 	}
 	void OnMouseDown(){
 		if (MainCameraScript.isClick) {
